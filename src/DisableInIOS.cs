@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class DisableInIOS : MonoBehaviour {
+	
+	void Start () 
+	{
+		#if UNITY_ANDROID
+		this.gameObject.SetActive(true);
+		#endif
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class LikeButtonScaler : MonoBehaviour {
+
+	void Awake () {
+	}
+	
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MushroomAnim : MonoBehaviour {
+
+	public float mnTime;
+	public float mxTime;
+
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using System.Collections;
+
+public class RandomSound : MonoBehaviour {
+
+	void OnEnable () {
+	
+	}
+
+    IEnumerator Start()
+    {
+		
+		int shouldPlay = Random.Range(0, 20);
+
+        while (true)
+        {
+
+            yield return new WaitForSeconds(shouldPlay);
+
+            if (!GetComponent<AudioSource>().isPlaying && !PlayerPrefsX.GetBool ("IsFxOff"))
+			{
+                GetComponent<AudioSource>().Play();
+				shouldPlay = Random.Range(0, 20);
+			}
+			else if (PlayerPrefsX.GetBool("IsFxOff") && GetComponent<AudioSource>().isPlaying)
+			{
+				GetComponent<AudioSource>().Pause();
+				Debug.Log("Stoppped");
+			}
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SoundButtonScaler : MonoBehaviour
+{
+    public RectTransform soundBttn;
+
+    void Awake()
+    {
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using System.Collections;
+
+public class SoundOffset : MonoBehaviour {
+
+	// Use this for initialization
+	void OnEnable () {
+	
+		StartCoroutine(OffsetSound());
+	}
+	
+	IEnumerator OffsetSound()
+	{
+		yield return new WaitForSeconds (Random.Range (0.1f, 0.5f));
+		AudioSource sound = transform.GetComponent<AudioSource> ();
+		sound.enabled = true;
+		
+		float tmpSpeed = sound.time;
+		sound.time = 0;
+		
+		float wait = Random.Range (1, 15);
+		
+		yield return new WaitForSeconds (wait);
+		
+		while (sound.time < tmpSpeed ) 
+		{
+			sound.time += Time.deltaTime;
+			yield return null;
+		}
+		
+		sound.time = tmpSpeed;
+	}
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class TutorialNewLevelEnabled : MonoBehaviour {
+	
+	void OnEnabled()
+	{
+		TestGameMode();
+	}
+	
+	void TestGameMode()
+	{
+		GameManager.TutorialNewLevelEnabled();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class YesButtonScaler : MonoBehaviour
+{	
+	void Awake () {
+	}
+}
