@@ -81,9 +81,9 @@ public class AudioFxController : MonoBehaviour
 	{
 		if(isDragging && PlayerPrefsX.GetBool("IsFxOn"))
 		{
-			// playStretch alternates, so the clip starts once per change to Active or Squashing,
+			// playStretch alternates, so the clip starts once per change to Stretching or Squashing,
 			// not every frame.
-			if(gc.rubberState == GultiControl.RubberState.Active && playStretch)
+			if(gc.rubberState == GultiControl.RubberState.Stretching && playStretch)
 			{
 				if (!gultiSource.isPlaying) 
 				{

@@ -39,6 +39,7 @@ public class GameController : MonoBehaviour
     void OnEnable()
     {
         GameManager.OnCamReset += CountAndDecide;
+        GameManager.OnBallDied += NextTurn;
         GameManager.OnDestroyingBird += CountAndDecide;
         GameManager.OnGamePaused += OnGamePause;
         GameManager.OnGameResumed += OnGameResume;
@@ -54,12 +55,25 @@ public class GameController : MonoBehaviour
     void OnDisable()
     {
         GameManager.OnCamReset -= CountAndDecide;
+        GameManager.OnBallDied -= NextTurn;
         GameManager.OnDestroyingBird -= CountAndDecide;
         GameManager.OnGamePaused -= OnGamePause;
         GameManager.OnGameResumed -= OnGameResume;
         GameManager.OnTutorialNewLevelEnabled -= SetGameMode;
         GameManager.OnGameWon -= SaveTime;
         GameManager.OnGameLost -= SaveTime;
+    }
+
+    private void NextTurn()
+    {
+        StartCoroutine(INextTurn());
+    }
+
+    // The dead ball is destroyed at the end of its frame, so the next turn starts a frame later.
+    IEnumerator INextTurn()
+    {
+        yield return null;
+        GameManager.PlayerNextTurn();
     }
 
     private void OnGamePause()

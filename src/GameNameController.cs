@@ -7,6 +7,17 @@ using UnityEngine.UI;
 public class GameNameController : MonoBehaviour {
     public GameObject screenCover;  
     public Transform progress;
+
+    void OnEnable()
+    {
+        GameManager.OnLoadingLevel += LoadLevel;
+    }
+
+    void OnDisable()
+    {
+        GameManager.OnLoadingLevel -= LoadLevel;
+    }
+
     // Use this for initialization
     IEnumerator Start()
     {

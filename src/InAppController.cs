@@ -18,11 +18,11 @@ public class InAppController : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		StoreManager.Init();
+		StoreManagerOSX.Init();
 	}
 
 	void RestorePurchases()
 	{
-		StoreManager.RestorePurchases();
+		StoreManagerOSX.RestorePurchases();
 	}
 }

@@ -22,8 +22,8 @@ public class Strings {
 
 	public const string HIGHEST_LEVEL = "sobcheye_besi_tol";
 
-	public static string[] themeKeys = { "sob_dik" };
+	public static string[] themeKeys = { "sob_dik", "dui_dik", "tin_dik", "char_dik", "panch_dik", "choy_dik", "sat_dik", "aat_dik", "noy_dik", "dosh_dik" };
 
-	public static string[] themeValues = { "Yo_yo_sob" };	
+	public static string[] themeValues = { "Yo_yo_sob", "Yo_yo_dui", "Yo_yo_tin", "Yo_yo_char", "Yo_yo_panch", "Yo_yo_choy", "Yo_yo_sat", "Yo_yo_aat", "Yo_yo_noy", "Yo_yo_dosh" };	
 
 }

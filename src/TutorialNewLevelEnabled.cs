@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class TutorialNewLevelEnabled : MonoBehaviour {
 	
-	void OnEnabled()
+	void OnEnable()
 	{
 		TestGameMode();
 	}
