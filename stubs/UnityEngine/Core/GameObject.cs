@@ -70,6 +70,7 @@ namespace UnityEngine
 		{
 			var c = (Component)Activator.CreateInstance(type, true);
 			c.go = this;
+			Cloner.FillSerialized(c);
 			if (c is Transform t && components.Count > 0)
 			{
 				var old = (Transform)components[0];

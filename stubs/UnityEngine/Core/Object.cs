@@ -138,6 +138,23 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>As after Unity's deserialization: a script's serialized arrays, lists, strings and
+		/// serializable classes are never null.</summary>
+		internal static void FillSerialized(Component c)
+		{
+			for (Type t = c.GetType(); t != null && t.Assembly != engine; t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					if (f.GetValue(c) != null || f.IsNotSerialized || f.IsInitOnly || !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
+					Type ft = f.FieldType;
+					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					else if (ft == typeof(string)) f.SetValue(c, "");
+					else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)
+						|| ft.IsClass && !typeof(Object).IsAssignableFrom(ft) && ft.IsDefined(typeof(SerializableAttribute)) && ft.GetConstructor(Type.EmptyTypes) != null)
+						f.SetValue(c, Activator.CreateInstance(ft));
+				}
+		}
+
 		internal static object CloneValue(object v, Dictionary<Object, Object> map, int depth)
 		{
 			if (v == null || depth > 8) return v;

@@ -99,8 +99,13 @@ namespace UnityEngine
 				timedDestroys.Remove(due);
 				Object.Destroy(due.Value);
 			}
-			foreach (Object o in pendingDestroys.ToList()) DestroyNow(o);
-			pendingDestroys.Clear();
+			// Destroy calls made by OnDisable/OnDestroy here are taken in the same pass, not dropped.
+			while (pendingDestroys.Count > 0)
+			{
+				List<Object> due = pendingDestroys.ToList();
+				pendingDestroys.Clear();
+				foreach (Object o in due) DestroyNow(o);
+			}
 			foreach (AsyncOperation op in loading.ToList())
 			{
 				op.frames++;
