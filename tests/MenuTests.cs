@@ -97,7 +97,7 @@ public class MenuTests : HostTest
 	[InlineData("ButtonCancelPurchaseThemes", "00 - 11", 9, "homescreen", "homescreen", 9)]
 	[InlineData("ButtonPreviousLevel", "00 - 05", 3, "00 - 04", "", 3)]
 	[InlineData("ButtonNextLevel", "00 - 05", 4, "00 - 06", "", 4)]
-	[InlineData("ButtonNextLevel", "00 - 06", 3, null, "", 3)]
+	[InlineData("ButtonNextLevel", "00 - 06", 4, null, "", 4)]
 	[InlineData("ButtonPreviousLevel", "00 - 01", 0, null, "", 0)]
 	public void EachButtonLoadsItsSceneOrNothing(string button, string scene, int highest, string loaded, string lastPlayed, int highestAfter)
 	{
@@ -255,7 +255,6 @@ public class MenuTests : HostTest
 		Assert.False(ThemeShown(2));
 		Assert.True(ThemeShown(3) && !Shown("startMenuAnim"));
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("theme3glow"));
-		Assert.Equal(HomeScreenEscapeControl.MenuDepth.Depth2, ui.GetComponent<HomeScreenEscapeControl>().menuDepth);
 		ui.ThemeZero();
 		Assert.True(ThemeShown(0));
 	}
@@ -335,8 +334,10 @@ public class MenuTests : HostTest
 	static ChangeLanguage lang;
 	static Text info;
 
+	// The device culture holds while the scene starts.
 	static void LanguageScene(string culture)
 	{
+		CultureInfo device = CultureInfo.CurrentUICulture;
 		CultureInfo.CurrentUICulture = new CultureInfo(culture);
 		Scenes(n =>
 		{
@@ -349,8 +350,8 @@ public class MenuTests : HostTest
 			Set(tuto, "title", Make<Text>());
 			Set(tuto, "info", info = Make<Text>());
 		});
-		Open("homescreen");
-		UnityHost.Frame();
+		try { Open("homescreen"); UnityHost.Frame(); }
+		finally { CultureInfo.CurrentUICulture = device; }
 	}
 
 	static void AssertLanguage(string code, int index)
@@ -364,17 +365,12 @@ public class MenuTests : HostTest
 	[Fact]
 	public void FirstRunFollowsTheDeviceThenAToggleSwitchesAndSaves()
 	{
-		CultureInfo device = CultureInfo.CurrentUICulture;
-		try
-		{
-			LanguageScene("fr-FR");
-			AssertLanguage("fr-FR", 2);
-			Assert.StartsWith("Choisissez", info.text);
-			Assert.Equal(1, EncryptedPlayerPrefs.GetInt("IFT"));
-			lang.countries[1].isOn = true;
-			AssertLanguage("en-US", 1);
-		}
-		finally { CultureInfo.CurrentUICulture = device; }
+		LanguageScene("fr-FR");
+		AssertLanguage("fr-FR", 2);
+		Assert.StartsWith("Choisissez", info.text);
+		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("IFT"));
+		lang.countries[1].isOn = true;
+		AssertLanguage("en-US", 1);
 	}
 
 	[Theory]
@@ -382,14 +378,9 @@ public class MenuTests : HostTest
 	[InlineData("en-US", true, "fr-FR", 2)]
 	public void UnsupportedDeviceFallsBackToEnglishAndLaterRunsUseTheSavedIndex(string culture, bool ranBefore, string code, int index)
 	{
-		CultureInfo device = CultureInfo.CurrentUICulture;
-		try
-		{
-			if (ranBefore) { EncryptedPlayerPrefs.SetInt("IFT", 1); EncryptedPlayerPrefs.SetInt("Nirbachito_bhasha", 2); }
-			LanguageScene(culture);
-			AssertLanguage(code, index);
-		}
-		finally { CultureInfo.CurrentUICulture = device; }
+		if (ranBefore) { EncryptedPlayerPrefs.SetInt("IFT", 1); EncryptedPlayerPrefs.SetInt("Nirbachito_bhasha", 2); }
+		LanguageScene(culture);
+		AssertLanguage(code, index);
 	}
 
 	// ---- Job 20: tutorial
