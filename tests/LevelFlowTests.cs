@@ -74,7 +74,7 @@ public class LevelFlowTests : HostTest, IDisposable
 	/// <summary>Shoots the ball on the sling (else a metal ball) onto the object; a broken cage goes with the hit.</summary>
 	static void Shoot(GameObject onto, bool breaks = false)
 	{
-		GameObject b = GameObject.FindWithTag("Selected Ball") ?? GameObject.FindWithTag("Metal Ball");
+		GameObject b = GameObject.FindGameObjectWithTag("Selected Ball") ?? GameObject.FindGameObjectWithTag("Metal Ball");
 		b.transform.SetParent(null);
 		b.tag = "Selected Ball";
 		b.transform.position = onto.transform.position;
@@ -83,7 +83,7 @@ public class LevelFlowTests : HostTest, IDisposable
 		UnityHost.Frames(3);
 	}
 
-	static GameObject Cage { get { return GameObject.FindWithTag("Target"); } }
+	static GameObject Cage { get { return GameObject.FindGameObjectWithTag("Target"); } }
 	static List<string> Unlocked { get { return GooglePlayManager.Instance.UnlockedAchievements; } }
 	static void NoExceptions() { Assert.DoesNotContain(Debug.Logs, l => l.StartsWith("Exception")); }
 
@@ -261,10 +261,10 @@ public class LevelFlowTests : HostTest, IDisposable
 		for (int i = 0; i < 3; i++) Shoot(Cage);
 		Assert.True(ui.HattrickWinodw.activeSelf && ui.didHattrick);
 		string gift = new[] { "PathorBall", "WoodBall", "TrjBall" }[EncryptedPlayerPrefs.GetInt("Last Gifted Ball")];
-		GameObject sling = GameObject.FindWithTag("GameController").GetComponent<GultiControl>().SelectedBall;
+		GameObject sling = GameObject.FindGameObjectWithTag("GameController").GetComponent<GultiControl>().SelectedBall;
 		Assert.Equal(gift, sling.name);
 		Assert.Equal("Selected Ball", sling.tag);
-		Assert.Equal(GameObject.FindWithTag("Boat").transform, sling.transform.parent);
+		Assert.Equal(GameObject.FindGameObjectWithTag("Boat").transform, sling.transform.parent);
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt(gift));
 		Assert.Equal(1, EncryptedPlayerPrefs.GetInt("HATTRICKCOUNT"));
 		UnityHost.RunSeconds(3.5f);

@@ -5,26 +5,21 @@ using UnityEngine;
 
 namespace android.content
 {
-	public class Context
-	{
-		public string name;
-
-		public Context(string name) { this.name = name; }
-	}
+	public class Context { }
 }
 
 namespace android.app
 {
 	public class Application : android.content.Context
 	{
-		public Application() : base("application") { }
+		public Application() { }
 	}
 
 	public class Activity : android.content.Context
 	{
 		readonly Application application;
 
-		public Activity(Application application) : base("activity") { this.application = application; }
+		public Activity(Application application) { this.application = application; }
 
 		public android.content.Context getApplicationContext() { return application; }
 	}

@@ -21,6 +21,4 @@ public abstract class SA_Singleton<T> where T : SA_Singleton<T>, new()
 			return instance;
 		}
 	}
-
-	public static bool HasInstance { get { return instance != null; } }
 }

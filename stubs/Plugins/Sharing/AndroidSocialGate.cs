@@ -4,9 +4,7 @@ using UnityEngine;
 
 public class AndroidShare
 {
-	public string Caption;
 	public string Message;
-	public Texture2D Texture;
 	public string PackageNamePattern;
 }
 
@@ -15,19 +13,15 @@ public static class AndroidSocialGate
 	/// <summary>The last share started, or null.</summary>
 	public static AndroidShare LastShare { get; private set; }
 
-	/// <summary>How many shares were started since the last reset.</summary>
-	public static int ShareCount { get; private set; }
-
 	static AndroidSocialGate()
 	{
-		UnityHost.OnReset += () => { LastShare = null; ShareCount = 0; };
+		UnityHost.OnReset += () => LastShare = null;
 	}
 
 	/// <summary>packageNamePattern picks the app that receives the share (e.g. "twi", "facebook.katana").</summary>
 	public static void StartShareIntent(string caption, string message, Texture2D texture, string packageNamePattern)
 	{
 		Debug.Log("AndroidSocialGate: share to " + packageNamePattern + ": " + message);
-		LastShare = new AndroidShare { Caption = caption, Message = message, Texture = texture, PackageNamePattern = packageNamePattern };
-		ShareCount++;
+		LastShare = new AndroidShare { Message = message, PackageNamePattern = packageNamePattern };
 	}
 }

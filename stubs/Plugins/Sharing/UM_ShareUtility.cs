@@ -4,9 +4,7 @@ using UnityEngine;
 
 public class UM_Mail
 {
-	public string Subject;
 	public string Body;
-	public string Recipients;
 }
 
 public static class UM_ShareUtility
@@ -22,6 +20,6 @@ public static class UM_ShareUtility
 	public static void SendMail(string subject, string body, string recipients)
 	{
 		Debug.Log("UM_ShareUtility: mail to " + recipients + ": " + subject);
-		LastMail = new UM_Mail { Subject = subject, Body = body, Recipients = recipients };
+		LastMail = new UM_Mail { Body = body };
 	}
 }

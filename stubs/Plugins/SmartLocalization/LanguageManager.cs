@@ -12,12 +12,10 @@ namespace SmartLocalization
 	public class SmartCultureInfo
 	{
 		public string languageCode;
-		public string englishName;
 
-		public SmartCultureInfo(string languageCode, string englishName)
+		public SmartCultureInfo(string languageCode)
 		{
 			this.languageCode = languageCode;
-			this.englishName = englishName;
 		}
 	}
 
@@ -63,7 +61,7 @@ namespace SmartLocalization
 		{
 			var list = new List<SmartCultureInfo>();
 			foreach (KeyValuePair<string, string> kv in ReadTable(ResourceFolder + "Languages"))
-				list.Add(new SmartCultureInfo(kv.Key, kv.Value));
+				list.Add(new SmartCultureInfo(kv.Key));
 			return list;
 		}
 

@@ -6,12 +6,10 @@ using UnityEngine;
 
 public class AndroidProduct
 {
-	public string SKU;
 	public string LocalizedPrice;
 
 	public AndroidProduct(string sku, string localizedPrice)
 	{
-		SKU = sku;
 		LocalizedPrice = localizedPrice;
 	}
 }

@@ -30,7 +30,6 @@ public class OSXStoreKitVerificationResponse
 /// <summary>A native dialog: only the last one is kept (Last).</summary>
 public class OSXMessage
 {
-	public string title;
 	public string message;
 
 	public static OSXMessage Last { get; private set; }
@@ -43,7 +42,7 @@ public class OSXMessage
 	public static OSXMessage Create(string title, string message)
 	{
 		Debug.Log("OSXMessage: " + title + ": " + message);
-		Last = new OSXMessage { title = title, message = message };
+		Last = new OSXMessage { message = message };
 		return Last;
 	}
 }
@@ -113,12 +112,6 @@ public class OSXInAppPurchaseManager
 				if (paid.TryGetValue(id, out bool consumable) && !consumable)
 					Complete(id, OSXInAppPurchaseState.Purchased);
 		OnRestoreComplete?.Invoke(new OSX_Result(IsStoreLoaded));
-	}
-
-	/// <summary>Test side: raises OnVerificationComplete as the receipt check would.</summary>
-	public void SendVerification(int status, string originalJSON)
-	{
-		OnVerificationComplete?.Invoke(new OSXStoreKitVerificationResponse { status = status, originalJSON = originalJSON });
 	}
 
 	void Complete(string productId, OSXInAppPurchaseState state)

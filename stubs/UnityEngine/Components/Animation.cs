@@ -7,9 +7,6 @@ namespace UnityEngine
 	public class AnimationClip : Object
 	{
 		public float length = 1f;
-		public float frameRate = 60f;
-		public WrapMode wrapMode = WrapMode.Default;
-		public bool legacy = true;
 
 		/// <summary>Host-side: a clip with a name and length in seconds.</summary>
 		public static AnimationClip CreateBlank(string name, float length) { return new AnimationClip { name = name, length = length }; }
@@ -19,7 +16,7 @@ namespace UnityEngine
 	/// A clip's playback on an Animation. Time moves on with Time.time at speed while the state is playing and its
 	/// Animation is active and enabled; a Once/Default state stops (time back to 0) when it runs past either end.
 	/// </summary>
-	public class AnimationState : TrackedReference
+	public class AnimationState
 	{
 		internal Animation owner;
 		string nameValue;
@@ -30,28 +27,19 @@ namespace UnityEngine
 		float sync;
 		internal bool playing;
 
-		public float weight = 1f;
 		public WrapMode wrapMode = WrapMode.Default;
-		public int layer;
-		public AnimationBlendMode blendMode;
 
 		internal AnimationState(Animation owner, string name, AnimationClip clip, float length)
 		{
 			this.owner = owner; nameValue = name; clipValue = clip; lengthValue = length;
-			if (clip != null) wrapMode = clip.wrapMode;
 		}
 
-		public string name { get { return nameValue; } set { nameValue = value; } }
+		public string name { get { return nameValue; } }
 		public AnimationClip clip { get { return clipValue; } }
 		public float length { get { return lengthValue; } }
 
 		public float speed { get { Sync(); return speedValue; } set { Sync(); speedValue = value; } }
 		public float time { get { Sync(); return timeValue; } set { Sync(); timeValue = value; } }
-		public float normalizedTime
-		{
-			get { Sync(); return lengthValue > 0f ? timeValue / lengthValue : 0f; }
-			set { Sync(); timeValue = value * lengthValue; }
-		}
 		/// <summary>Whether the state is playing (Unity: enabled).</summary>
 		public bool enabled { get { Sync(); return playing; } set { Sync(); playing = value; } }
 
@@ -93,11 +81,6 @@ namespace UnityEngine
 		internal void Halt() { Sync(); playing = false; timeValue = 0f; }
 	}
 
-	public class TrackedReference { }
-
-	public enum AnimationBlendMode { Blend = 0, Additive = 1 }
-	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
 	/// <summary>
 	/// Legacy Animation. The host gives it states with AddClip(clip, name) or, host-side, AddState(name, length).
 	/// Play() plays the default clip (the clip field; the first state added when not set).
@@ -107,20 +90,14 @@ namespace UnityEngine
 		public AnimationClip clip;
 		public bool playAutomatically = true;
 		public WrapMode wrapMode = WrapMode.Default;
-		public bool animatePhysics;
 
 		readonly List<AnimationState> states = new List<AnimationState>();
 		[NoClone] bool autoPlayed;
-
-		/// <summary>Host-side: every Play/Stop/Rewind call, as "Play Walk", "Stop", "Rewind".</summary>
-		public readonly List<string> History = new List<string>();
 
 		public AnimationState this[string name]
 		{
 			get { foreach (AnimationState s in states) if (s.name == name) return s; return null; }
 		}
-
-		public int GetClipCount() { return states.Count; }
 
 		public void AddClip(AnimationClip clip, string newName)
 		{
@@ -138,7 +115,6 @@ namespace UnityEngine
 			return this[name];
 		}
 
-		public void RemoveClip(string clipName) { RemoveState(clipName); }
 		void RemoveState(string name) { states.RemoveAll(s => s.name == name); }
 
 		AnimationState DefaultState()
@@ -156,22 +132,10 @@ namespace UnityEngine
 			get { foreach (AnimationState s in states) if (s.enabled) return true; return false; }
 		}
 
-		public bool IsPlaying(string name) { AnimationState s = this[name]; return s != null && s.enabled; }
-
-		public bool Play() { return Play(PlayMode.StopSameLayer); }
-		public bool Play(PlayMode mode)
+		public bool Play()
 		{
 			AnimationState s = DefaultState();
-			History.Add("Play");
 			if (s == null) return false;
-			StartOnly(s);
-			return true;
-		}
-		public bool Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
-		{
-			History.Add("Play " + animation);
-			AnimationState s = this[animation];
-			if (s == null) { Debug.LogWarning("The animation state " + animation + " could not be played because it couldn't be found!"); return false; }
 			StartOnly(s);
 			return true;
 		}
@@ -182,15 +146,9 @@ namespace UnityEngine
 			s.Start();
 		}
 
-		public void CrossFade(string animation, float fadeLength = 0.3f, PlayMode mode = PlayMode.StopSameLayer) { Play(animation, mode); }
+		public void Stop() { foreach (AnimationState s in states) s.Halt(); }
 
-		public void Stop() { History.Add("Stop"); foreach (AnimationState s in states) s.Halt(); }
-		public void Stop(string name) { History.Add("Stop " + name); this[name]?.Halt(); }
-
-		public void Rewind() { History.Add("Rewind"); foreach (AnimationState s in states) s.time = 0f; }
-		public void Rewind(string name) { History.Add("Rewind " + name); AnimationState s = this[name]; if (s != null) s.time = 0f; }
-
-		public void Sample() { }
+		public void Rewind() { foreach (AnimationState s in states) s.time = 0f; }
 
 		public IEnumerator GetEnumerator() { return new List<AnimationState>(states).GetEnumerator(); }
 

@@ -4,17 +4,7 @@ using UnityEngine.Audio;
 
 namespace UnityEngine.Audio
 {
-	public class AudioMixer : Object
-	{
-		readonly Dictionary<string, float> floats = new Dictionary<string, float>();
-		public bool SetFloat(string name, float value) { floats[name] = value; return true; }
-		public bool GetFloat(string name, out float value) { return floats.TryGetValue(name, out value); }
-	}
-
-	public class AudioMixerGroup : Object
-	{
-		public AudioMixer audioMixer;
-	}
+	public class AudioMixerGroup : Object { }
 }
 
 namespace UnityEngine
@@ -22,17 +12,13 @@ namespace UnityEngine
 	public class AudioClip : Object
 	{
 		int samplesValue;
-		int channelsValue = 1;
 		int frequencyValue = 44100;
 
 		public float length { get { return frequencyValue > 0 ? (float)samplesValue / frequencyValue : 0f; } }
-		public int samples { get { return samplesValue; } }
-		public int channels { get { return channelsValue; } }
-		public int frequency { get { return frequencyValue; } }
 
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, samplesValue = lengthSamples, channelsValue = channels, frequencyValue = frequency };
+			return new AudioClip { name = name, samplesValue = lengthSamples, frequencyValue = frequency };
 		}
 
 		/// <summary>Host-side (not Unity's): a silent clip of the given length in seconds.</summary>
@@ -47,8 +33,6 @@ namespace UnityEngine
 		static bool pauseValue;
 		static float pausedAt;
 		static float pausedTotal;
-
-		public static float volume = 1f;
 
 		/// <summary>While true, sources (other than those with ignoreListenerPause) hold their place.</summary>
 		public static bool pause
@@ -69,12 +53,12 @@ namespace UnityEngine
 			return (pauseValue ? pausedAt : Time.unscaledTime) - pausedTotal;
 		}
 
-		static AudioListener() { UnityHost.OnReset += () => { pauseValue = false; pausedAt = pausedTotal = 0f; volume = 1f; }; }
+		static AudioListener() { UnityHost.OnReset += () => { pauseValue = false; pausedAt = pausedTotal = 0f; }; }
 	}
 
 	/// <summary>
 	/// Plays nothing; keeps the playback position by the clock: a clip plays for clip.length / |pitch| seconds of unscaled
-	/// time (loop: until stopped). Host-side (not Unity's): <see cref="PlayLog"/>, <see cref="playCount"/>, <see cref="OneShotLog"/>.
+	/// time (loop: until stopped). Host-side (not Unity's): <see cref="PlayLog"/>, <see cref="playCount"/>.
 	/// </summary>
 	public class AudioSource : Behaviour
 	{
@@ -83,16 +67,11 @@ namespace UnityEngine
 		public float pitch = 1f;
 		public bool loop;
 		public bool playOnAwake = true;
-		public bool mute;
 		public bool ignoreListenerPause;
-		public float spatialBlend;
-		public int priority = 128;
 		public AudioMixerGroup outputAudioMixerGroup;
 
-		/// <summary>Host-side: the name of the clip at each Play (and PlayDelayed), in order.</summary>
+		/// <summary>Host-side: the name of the clip at each Play, in order.</summary>
 		public readonly List<string> PlayLog = new List<string>();
-		/// <summary>Host-side: the clips given to PlayOneShot, in order.</summary>
-		public readonly List<AudioClip> OneShotLog = new List<AudioClip>();
 		/// <summary>Host-side: how many times Play started the source.</summary>
 		public int playCount;
 
@@ -100,8 +79,6 @@ namespace UnityEngine
 		[NoClone] bool paused;
 		[NoClone] float position;   // seconds into the clip, at sync
 		[NoClone] float sync;
-		[NoClone] float delay;      // seconds still to wait before the clip starts
-		[NoClone] List<float> oneShotEnds = new List<float>();
 
 		float Now { get { return AudioListener.Clock(ignoreListenerPause); } }
 		float Rate { get { return System.Math.Abs(pitch); } }
@@ -112,7 +89,6 @@ namespace UnityEngine
 			if (playing && !paused)
 			{
 				float dt = now - sync;
-				if (delay > 0f) { float d = System.Math.Min(delay, dt); delay -= d; dt -= d; }
 				position += dt * Rate;
 				float len = clip != null ? clip.length : 0f;
 				if (len <= 0f) { playing = false; position = 0f; }
@@ -123,8 +99,6 @@ namespace UnityEngine
 				}
 			}
 			sync = now;
-			if (oneShotEnds == null) oneShotEnds = new List<float>();
-			oneShotEnds.RemoveAll(e => e <= now);
 		}
 
 		public bool isPlaying
@@ -133,7 +107,7 @@ namespace UnityEngine
 			{
 				if (!isActiveAndEnabled) return false;
 				Sync();
-				return playing && !paused || oneShotEnds.Count > 0;
+				return playing && !paused;
 			}
 		}
 
@@ -143,12 +117,6 @@ namespace UnityEngine
 			set { Sync(); position = System.Math.Max(0f, value); }
 		}
 
-		public int timeSamples
-		{
-			get { return clip != null ? (int)(time * clip.frequency) : 0; }
-			set { if (clip != null) time = (float)value / clip.frequency; }
-		}
-
 		public void Play()
 		{
 			Sync();
@@ -156,39 +124,11 @@ namespace UnityEngine
 			if (!isActiveAndEnabled) { Debug.LogWarning("Can not play a disabled audio source"); return; }
 			if (clip == null) return;
 			playCount++;
-			playing = true; paused = false; position = 0f; delay = 0f;
-		}
-
-		public void PlayDelayed(float delay)
-		{
-			Play();
-			if (playing) this.delay = System.Math.Max(0f, delay);
-		}
-
-		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			OneShotLog.Add(clip);
-			if (clip == null || !isActiveAndEnabled) return;
-			Sync();
-			oneShotEnds.Add(Now + clip.length / (Rate > 0f ? Rate : 1f));
-		}
-
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
-		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
-		{
-			if (clip == null) return;
-			var go = new GameObject("One shot audio");
-			go.transform.position = position;
-			var s = go.AddComponent<AudioSource>();
-			s.clip = clip; s.volume = volume; s.playOnAwake = false;
-			s.Play();
-			Destroy(go, clip.length);
+			playing = true; paused = false; position = 0f;
 		}
 
 		public void Pause() { Sync(); if (playing) paused = true; }
-		public void UnPause() { Sync(); paused = false; }
-		public void Stop() { Sync(); playing = false; paused = false; position = 0f; delay = 0f; oneShotEnds.Clear(); }
+		public void Stop() { Sync(); playing = false; paused = false; position = 0f; }
 
 		/// <summary>Host-side: whether the source is paused mid-clip.</summary>
 		public bool isPaused { get { Sync(); return playing && paused; } }

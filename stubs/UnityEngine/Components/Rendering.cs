@@ -1,29 +1,17 @@
 // Stand-in for the Unity engine (UnityEngine.Renderer, MeshRenderer, SkinnedMeshRenderer, SpriteRenderer, TrailRenderer, Material, Shader): not Unity's code, written for this project's scripts.
-using System.Collections.Generic;
-
 namespace UnityEngine
 {
-	public class Shader : Object
-	{
-		/// <summary>Any name is found: the stand-in has no shader library, so this returns a shader that carries the name.</summary>
-		public static Shader Find(string name) { return new Shader { name = name }; }
-	}
+	public class Shader : Object { }
 
 	public class Material : Object
 	{
-		public Shader shader;
-		public Color color = Color.white;
-		public Texture mainTexture;
 		public int renderQueue = 2000;
 
-		public Material(Shader shader) { this.shader = shader; if (shader != null) name = shader.name; }
+		public Material(Shader shader) { if (shader != null) name = shader.name; }
 		public Material(Material source)
 		{
 			if (source == null) return;
 			name = source.name;
-			shader = source.shader;
-			color = source.color;
-			mainTexture = source.mainTexture;
 			renderQueue = source.renderQueue;
 		}
 	}
@@ -36,7 +24,6 @@ namespace UnityEngine
 		[NoClone] Material instance;
 
 		public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
-		public bool isVisible { get { return enabledValue && gameObject != null && gameObject.activeInHierarchy; } }
 
 		public Material sharedMaterial
 		{
@@ -68,29 +55,10 @@ namespace UnityEngine
 
 	public class SkinnedMeshRenderer : Renderer
 	{
-		readonly Dictionary<int, float> blendShapeWeights = new Dictionary<int, float>();
-
-		public void SetBlendShapeWeight(int index, float value) { blendShapeWeights[index] = value; }
-		public float GetBlendShapeWeight(int index) { return blendShapeWeights.TryGetValue(index, out float w) ? w : 0f; }
+		public void SetBlendShapeWeight(int index, float value) { }
 	}
 
-	public class SpriteRenderer : Renderer
-	{
-		public Sprite sprite;
-		public Color color = Color.white;
-		public bool flipX;
-		public bool flipY;
-	}
+	public class SpriteRenderer : Renderer { }
 
-	public class TrailRenderer : Renderer
-	{
-		public float time = 5f;
-		public float startWidth = 1f;
-		public float endWidth = 1f;
-		public bool emitting = true;
-		public bool autodestruct;
-		/// <summary>How many times Clear() was called (host-side, not Unity's).</summary>
-		public int clearCount;
-		public void Clear() { clearCount++; }
-	}
+	public class TrailRenderer : Renderer { }
 }

@@ -1,20 +1,14 @@
-// Stand-in for the Unity engine (UnityEngine.Texture, Texture2D, Sprite): not Unity's code, written for this project's scripts.
+// Stand-in for the Unity engine (UnityEngine.Texture2D, Sprite): not Unity's code, written for this project's scripts.
 using System;
 using System.IO;
 using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public class Texture : Object
+	public class Texture2D : Object
 	{
-		protected int widthValue;
-		protected int heightValue;
-		public virtual int width { get { return widthValue; } set { widthValue = value; } }
-		public virtual int height { get { return heightValue; } set { heightValue = value; } }
-	}
-
-	public class Texture2D : Texture
-	{
+		readonly int widthValue;
+		readonly int heightValue;
 		// RGBA, 8 bits a channel, rows from the bottom up as Unity stores them.
 		byte[] pixels;
 
@@ -24,27 +18,6 @@ namespace UnityEngine
 			heightValue = Math.Max(1, height);
 			pixels = new byte[widthValue * heightValue * 4];
 		}
-
-		public override int width { get { return widthValue; } set { } }
-		public override int height { get { return heightValue; } set { } }
-
-		public void SetPixel(int x, int y, Color color)
-		{
-			if (x < 0 || y < 0 || x >= widthValue || y >= heightValue) return;
-			int i = (y * widthValue + x) * 4;
-			pixels[i] = ToByte(color.r); pixels[i + 1] = ToByte(color.g); pixels[i + 2] = ToByte(color.b); pixels[i + 3] = ToByte(color.a);
-		}
-
-		public Color GetPixel(int x, int y)
-		{
-			x = Math.Clamp(x, 0, widthValue - 1); y = Math.Clamp(y, 0, heightValue - 1);
-			int i = (y * widthValue + x) * 4;
-			return new Color(pixels[i] / 255f, pixels[i + 1] / 255f, pixels[i + 2] / 255f, pixels[i + 3] / 255f);
-		}
-
-		public void Apply() { }
-
-		static byte ToByte(float v) { return (byte)Math.Round(Math.Clamp(v, 0f, 1f) * 255f); }
 
 		/// <summary>A real PNG (8-bit RGBA, no interlace) of the texture's pixels.</summary>
 		public byte[] EncodeToPNG()
@@ -112,20 +85,7 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		Texture2D textureValue;
-		Rect rectValue;
-		Vector2 pivotValue;
-
 		/// <summary>Host-side: a sprite with just a name (Unity makes sprites only through Sprite.Create or assets).</summary>
 		public Sprite() { }
-
-		public Texture2D texture { get { return textureValue; } }
-		public Rect rect { get { return rectValue; } }
-		public Vector2 pivot { get { return pivotValue; } }
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			return new Sprite { textureValue = texture, rectValue = rect, pivotValue = pivot, name = texture != null ? texture.name : "" };
-		}
 	}
 }

@@ -52,11 +52,8 @@ namespace UnityEngine
 			return p.GetValue(p.GetMethod.IsStatic ? null : target);
 		}
 
-		public void Call(string methodName, params object[] args) { Invoke(methodName, args); }
 		public T Call<T>(string methodName, params object[] args) { return Wrap<T>(Invoke(methodName, args)); }
 		public void CallStatic(string methodName, params object[] args) { Invoke(methodName, args); }
-		public T CallStatic<T>(string methodName, params object[] args) { return Wrap<T>(Invoke(methodName, args)); }
-		public T Get<T>(string fieldName) { return Wrap<T>(Read(fieldName)); }
 		public T GetStatic<T>(string fieldName) { return Wrap<T>(Read(fieldName)); }
 		public void Dispose() { }
 	}

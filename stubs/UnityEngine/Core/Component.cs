@@ -18,8 +18,6 @@ namespace UnityEngine
 		public bool CompareTag(string t) { return go.tag == t; }
 
 		public T GetComponent<T>() { return go.components.Where(c => c && !c.destroyQueued).OfType<T>().FirstOrDefault(); }
-		public Component GetComponent(Type type) { return go.components.FirstOrDefault(c => c && type.IsInstanceOfType(c)); }
-		public Component GetComponent(string type) { return go.components.FirstOrDefault(c => c && c.GetType().Name == type); }
 		public T[] GetComponents<T>() { return go.components.Where(c => c).OfType<T>().ToArray(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
@@ -46,7 +44,6 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
 		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.BroadcastMessage(methodName, value, options); }
 
 		/// <summary>Engine hooks for the stand-in's own components (playOnAwake and the like).</summary>
 		internal virtual void EngineEnable() { }
@@ -76,33 +73,10 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout = true;
-
 		public static void print(object message) { Debug.Log(message); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Coroutines.Start(this, routine); }
-		public Coroutine StartCoroutine(string methodName, object value = null)
-		{
-			return Messages.Invoke(this, methodName, value, false) as Coroutine;
-		}
 		public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(c => c.routine == routine || c.root == routine); }
-		public void StopCoroutine(Coroutine routine) { Coroutines.Stop(c => c == routine); }
-		public void StopCoroutine(string methodName) { Coroutines.Stop(c => c.owner == this && c.method == methodName); }
-		public void StopAllCoroutines() { Coroutines.Stop(c => c.owner == this); }
-
-		public void Invoke(string methodName, float time) { StartCoroutine(Delayed(methodName, time, -1f)); }
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { StartCoroutine(Delayed(methodName, time, repeatRate)); }
-		public void CancelInvoke() { Coroutines.Stop(c => c.owner == this && c.method == "<invoke>"); }
-		IEnumerator Delayed(string methodName, float time, float repeat)
-		{
-			Coroutines.Tag(this, "<invoke>");
-			yield return new WaitForSeconds(time);
-			do
-			{
-				Messages.Send(this, methodName, null, false);
-				if (repeat >= 0f) yield return new WaitForSeconds(repeat);
-			} while (repeat >= 0f);
-		}
 	}
 
 	/// <summary>Calls a script's messages by name: the most derived method, public or private.</summary>
@@ -128,32 +102,17 @@ namespace UnityEngine
 		/// <summary>Calls the message; a method that returns IEnumerator runs as a coroutine. False when the script has none.</summary>
 		internal static bool Send(MonoBehaviour mb, string name, object arg, bool withArg)
 		{
-			if (Find(mb.GetType(), name, withArg) == null) return false;
-			Invoke(mb, name, arg, withArg);
-			return true;
-		}
-
-		internal static object Invoke(MonoBehaviour mb, string name, object arg, bool withArg)
-		{
 			MethodInfo m = Find(mb.GetType(), name, withArg);
-			if (m == null) return null;
-			object result = null;
+			if (m == null) return false;
 			try
 			{
-				result = m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null);
+				if (m.Invoke(mb, m.GetParameters().Length == 1 ? new[] { arg } : null) is IEnumerator routine) Coroutines.Start(mb, routine);
 			}
 			catch (TargetInvocationException e)
 			{
 				Debug.LogException(e.InnerException);
-				return null;
 			}
-			if (result is IEnumerator routine)
-			{
-				Coroutine c = Coroutines.Start(mb, routine);
-				if (c != null) c.method = name;
-				return c;
-			}
-			return result;
+			return true;
 		}
 	}
 }

@@ -12,11 +12,6 @@ namespace UnityEngine
 		internal readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForSecondsRealtime : YieldInstruction
-	{
-		internal readonly float seconds;
-		public WaitForSecondsRealtime(float time) { seconds = time; }
-	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
@@ -25,12 +20,10 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
 		internal IEnumerator root;
-		internal string method;
 		internal object waitingOn;
 		internal float waitUntil;
 		internal int waitFrame;
 		internal bool done;
-		internal Coroutine parent;
 	}
 
 	/// <summary>Runs the scripts' coroutines at the points of the frame Unity runs them.</summary>
@@ -51,12 +44,6 @@ namespace UnityEngine
 			running.Add(c);
 			Step(c);
 			return c;
-		}
-
-		internal static void Tag(MonoBehaviour owner, string method)
-		{
-			Coroutine c = running.LastOrDefault(x => x.owner == owner);
-			if (c != null) c.method = method;
 		}
 
 		internal static void Stop(Func<Coroutine, bool> which)
@@ -80,7 +67,6 @@ namespace UnityEngine
 			c.waitingOn = y;
 			c.waitFrame = Time.frameCount;
 			if (y is WaitForSeconds w) c.waitUntil = Time.time + w.seconds;
-			else if (y is WaitForSecondsRealtime r) c.waitUntil = Time.unscaledTime + r.seconds;
 			else if (y is IEnumerator nested) c.waitingOn = Start(c.owner, nested);
 		}
 
@@ -91,7 +77,6 @@ namespace UnityEngine
 			if (y is WaitForEndOfFrame) return phase == Phase.EndOfFrame;
 			if (phase != Phase.Update) return false;
 			if (y is WaitForSeconds) return Time.time >= c.waitUntil && Time.frameCount > c.waitFrame;
-			if (y is WaitForSecondsRealtime) return Time.unscaledTime >= c.waitUntil && Time.frameCount > c.waitFrame;
 			if (y is Coroutine inner) return inner.done;
 			if (y is AsyncOperation op) return op.isDone;
 			return Time.frameCount > c.waitFrame;

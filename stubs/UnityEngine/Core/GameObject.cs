@@ -16,7 +16,6 @@ namespace UnityEngine
 		[NoClone] internal bool keepOnLoad;
 		public string tag = "Untagged";
 		public int layer;
-		public bool isStatic;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name, params Type[] components) : this(name, false)
@@ -44,7 +43,6 @@ namespace UnityEngine
 				return inScene && !destroyed;
 			}
 		}
-		public bool active { get { return activeSelf; } set { SetActive(value); } }
 
 		internal static IEnumerable<GameObject> SceneObjects() { return all.Where(g => !g.destroyed && g.inScene).ToList(); }
 
@@ -91,8 +89,6 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
 		public T GetComponent<T>() { return transform.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return transform.GetComponent(type); }
-		public Component GetComponent(string type) { return transform.GetComponent(type); }
 		public T[] GetComponents<T>() { return transform.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return transform.GetComponentInChildren<T>(includeInactive); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return transform.GetComponentsInChildren<T>(includeInactive); }
@@ -109,10 +105,6 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour>()) Messages.Send(mb, methodName, value, true);
-		}
 
 		public static GameObject Find(string name)
 		{
@@ -120,7 +112,6 @@ namespace UnityEngine
 		}
 		static string PathOf(GameObject g) { return g.transform.parentTransform == null ? g.name : PathOf(g.transform.parentTransform.gameObject) + "/" + g.name; }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
-		public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();

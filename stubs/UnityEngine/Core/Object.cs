@@ -46,15 +46,12 @@ namespace UnityEngine
 			obj.destroyQueued = true;
 			UnityHost.pendingDestroys.Add(obj);
 		}
-		public static void DestroyImmediate(Object obj) { UnityHost.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
 			if (go) go.transform.root.gameObject.keepOnLoad = true;
 		}
 
-		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		/// <summary>Active objects of the loaded scenes; prefabs are not found.</summary>
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 		public static Object[] FindObjectsOfType(Type type)
@@ -70,13 +67,10 @@ namespace UnityEngine
 		}
 
 		public static Object Instantiate(Object original) { return Cloner.Clone(original, null, null, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Cloner.Clone(original, null, null, parent); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Cloner.Clone(original, position, rotation, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Cloner.Clone(original, position, rotation, parent); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Cloner.Clone(original, null, null, null); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Cloner.Clone(original, null, null, parent); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Cloner.Clone(original, position, rotation, null); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Cloner.Clone(original, position, rotation, parent); }
 	}
 
 	/// <summary>Instantiate's deep copy: the hierarchy, its components and their serialized fields, with
@@ -132,7 +126,7 @@ namespace UnityEngine
 				{
 					if (f.IsDefined(typeof(NoClone)) || f.IsInitOnly && !engineType) continue;
 					if (!engineType && !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
-					if (!engineType && (f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType))) continue;
+					if (!engineType && (f.Attributes.HasFlag(FieldAttributes.NotSerialized) || typeof(Delegate).IsAssignableFrom(f.FieldType))) continue;
 					f.SetValue(to, CloneValue(f.GetValue(from), map, 0));
 				}
 			}
@@ -145,7 +139,7 @@ namespace UnityEngine
 			for (Type t = c.GetType(); t != null && t.Assembly != engine; t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (f.GetValue(c) != null || f.IsNotSerialized || f.IsInitOnly || !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
+					if (f.GetValue(c) != null || f.Attributes.HasFlag(FieldAttributes.NotSerialized) || f.IsInitOnly || !f.IsPublic && !f.IsDefined(typeof(SerializeField))) continue;
 					Type ft = f.FieldType;
 					if (ft.IsArray) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					else if (ft == typeof(string)) f.SetValue(c, "");

@@ -15,13 +15,10 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float unscaledDeltaTime;
 		public static float unscaledTime;
-		public static float timeSinceLevelLoad;
 		public static int frameCount;
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static float fixedTime { get { return time; } }
 		internal static void Reset()
 		{
-			time = deltaTime = unscaledDeltaTime = unscaledTime = timeSinceLevelLoad = 0f;
+			time = deltaTime = unscaledDeltaTime = unscaledTime = 0f;
 			timeScale = 1f; fixedDeltaTime = 0.02f; frameCount = 0;
 		}
 	}
@@ -87,9 +84,7 @@ namespace UnityEngine
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static void SetString(string key, string value) { values[key] = value; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
 	public static class Debug
@@ -105,7 +100,6 @@ namespace UnityEngine
 			if (!Quiet) Console.WriteLine(line);
 		}
 		public static void Log(object message) { Write("", message); }
-		public static void Log(object message, Object context) { Write("", message); }
 		public static void LogWarning(object message) { Write("Warning: ", message); }
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void LogException(Exception exception) { Write("Exception: ", exception); }
@@ -116,7 +110,6 @@ namespace UnityEngine
 		readonly string content;
 		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(content); } }
 	}
 
 	public static class Resources
@@ -128,7 +121,6 @@ namespace UnityEngine
 		public static string Folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
-		public static Object Load(string path) { return Load(path, typeof(GameObject)); }
 		/// <summary>A text asset reads the file of that name; anything else is missing art, given as a blank placeholder.</summary>
 		public static Object Load(string path, Type type)
 		{
@@ -156,17 +148,11 @@ namespace UnityEngine
 		/// <summary>host: the addresses OpenURL was given, and how often Quit was called.</summary>
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static int QuitCount;
-		public static int targetFrameRate = -1;
-		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-		static Application() { UnityHost.OnReset += () => { OpenedUrls.Clear(); QuitCount = 0; platform = RuntimePlatform.WindowsEditor; targetFrameRate = -1; }; }
+		static Application() { UnityHost.OnReset += () => { OpenedUrls.Clear(); QuitCount = 0; platform = RuntimePlatform.WindowsEditor; }; }
 
 		public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL " + url); }
 		public static void Quit() { QuitCount++; }
 		public static void LoadLevel(int index) { UnityHost.LoadScene(UnityHost.BuildScenes[index]); }
-		public static void LoadLevel(string name) { UnityHost.LoadScene(name); }
-		public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
-		public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
 	}
 
 	public class AsyncOperation : YieldInstruction
@@ -175,38 +161,29 @@ namespace UnityEngine
 		internal int frames;
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public bool allowSceneActivation { get; set; } = true;
 	}
 }
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
 	public struct Scene
 	{
 		readonly string sceneName;
-		readonly int index;
-		internal Scene(string name, int buildIndex) { sceneName = name; index = buildIndex; }
+		internal Scene(string name) { sceneName = name; }
 		public string name { get { return sceneName ?? ""; } }
-		public int buildIndex { get { return index; } }
-		public bool isLoaded { get { return !string.IsNullOrEmpty(sceneName); } }
 	}
 
 	public static class SceneManager
 	{
-		internal static Scene active = new Scene("", -1);
-		public static event Action<Scene, LoadSceneMode> sceneLoaded;
-		internal static void RaiseLoaded() { sceneLoaded?.Invoke(active, LoadSceneMode.Single); }
+		internal static Scene active = new Scene("");
 		public static Scene GetActiveScene() { return active; }
 		public static void LoadScene(string sceneName) { UnityHost.LoadScene(sceneName); }
-		public static void LoadScene(int sceneBuildIndex) { UnityHost.LoadScene(UnityHost.BuildScenes[sceneBuildIndex]); }
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			var op = new AsyncOperation { sceneName = sceneName };
 			UnityHost.loading.Add(op);
 			return op;
 		}
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(UnityHost.BuildScenes[sceneBuildIndex]); }
 	}
 }
 

@@ -42,12 +42,6 @@ namespace UnityEngine
 			var go = new GameObject(name, false) { isPrefab = true };
 			return go;
 		}
-		public static void MarkPrefab(GameObject go)
-		{
-			if (go.activeInHierarchy) Deactivate(go);
-			go.transform.SetParent(null, true);
-			go.isPrefab = true;
-		}
 
 		public static void Frames(int count) { for (int i = 0; i < count; i++) Frame(); }
 		public static void RunSeconds(float seconds) { Frames(Mathf.CeilToInt(seconds / FrameTime)); }
@@ -127,10 +121,8 @@ namespace UnityEngine
 		static void LoadNow(string name)
 		{
 			foreach (GameObject go in GameObject.SceneObjects().Where(g => g.transform.parentTransform == null && !g.keepOnLoad)) DestroyNow(go);
-			SceneManager.active = new Scene(name, BuildScenes.IndexOf(name));
-			Time.timeSinceLevelLoad = 0f;
+			SceneManager.active = new Scene(name);
 			Build(() => SceneBuilder?.Invoke(name));
-			SceneManager.RaiseLoaded();
 		}
 
 		static IEnumerable<MonoBehaviour> Live()
@@ -251,7 +243,7 @@ namespace UnityEngine
 			pendingScene = null; building = false; inFrame = false; fixedAccumulator = 0f;
 			SceneBuilder = null;
 			BuildScenes.Clear();
-			SceneManager.active = new Scene("", -1);
+			SceneManager.active = new Scene("");
 			Time.Reset();
 			Input.Reset();
 			PlayerPrefs.DeleteAll();

@@ -27,23 +27,5 @@ namespace UnityEngine
 			if (min < max) return (int)(min + (long)(s_Rng.NextDouble() * ((long)max - min)));
 			return (int)(min - (long)(s_Rng.NextDouble() * ((long)min - max)));
 		}
-
-		public static Vector2 insideUnitCircle
-		{
-			get
-			{
-				double angle = s_Rng.NextDouble() * 2.0 * System.Math.PI, r = System.Math.Sqrt(s_Rng.NextDouble());
-				return new Vector2((float)(r * System.Math.Cos(angle)), (float)(r * System.Math.Sin(angle)));
-			}
-		}
-		public static Vector3 onUnitSphere
-		{
-			get
-			{
-				double z = s_Rng.NextDouble() * 2.0 - 1.0, angle = s_Rng.NextDouble() * 2.0 * System.Math.PI, r = System.Math.Sqrt(1.0 - z * z);
-				return new Vector3((float)(r * System.Math.Cos(angle)), (float)(r * System.Math.Sin(angle)), (float)z);
-			}
-		}
-		public static Vector3 insideUnitSphere { get { return onUnitSphere * (float)System.Math.Pow(s_Rng.NextDouble(), 1.0 / 3.0); } }
 	}
 }

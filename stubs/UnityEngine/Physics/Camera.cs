@@ -3,8 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
 	/// <summary>
 	/// A camera looking down its transform's forward (+z) axis. Screen points are pixels from the
 	/// bottom-left of Screen.width x Screen.height; the camera's rect picks its part of the screen.
@@ -13,13 +11,8 @@ namespace UnityEngine
 	{
 		public float fieldOfView { get; set; } = 60f;
 		public float nearClipPlane { get; set; } = 0.3f;
-		public float farClipPlane { get; set; } = 1000f;
 		public bool orthographic { get; set; }
 		public float orthographicSize { get; set; } = 5f;
-		public float depth { get; set; }
-		public Color backgroundColor { get; set; } = new Color(0.19215687f, 0.3019608f, 0.4745098f, 0f);
-		public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-		public int cullingMask { get; set; } = -1;
 		/// <summary>Viewport rectangle in normalised screen coordinates.</summary>
 		public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
@@ -30,7 +23,6 @@ namespace UnityEngine
 			get { return m_Aspect ?? (pixelHeight > 0 ? (float)pixelWidth / pixelHeight : 1f); }
 			set { m_Aspect = value; }
 		}
-		public void ResetAspect() { m_Aspect = null; }
 
 		public Rect pixelRect
 		{
@@ -48,11 +40,6 @@ namespace UnityEngine
 					if (c.enabled && c.gameObject.activeInHierarchy && c.gameObject.CompareTag("MainCamera")) return c;
 				return null;
 			}
-		}
-
-		public static Camera[] allCameras
-		{
-			get { return Array.FindAll(Object.FindObjectsOfType<Camera>(), c => c.isActiveAndEnabled); }
 		}
 
 		// Camera-local point for a viewport position (0..1) at the given depth along forward.
@@ -93,9 +80,6 @@ namespace UnityEngine
 			return new Ray(ToWorld(near), transform.rotation * dir);
 		}
 
-		/// <summary>The world point at the viewport position and z world units in front of the camera.</summary>
-		public Vector3 ViewportToWorldPoint(Vector3 position) { return ToWorld(ViewportToLocal(position.x, position.y, position.z)); }
-		public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
 		/// <summary>Viewport x, y of the world point, and its depth in front of the camera as z.</summary>
 		public Vector3 WorldToViewportPoint(Vector3 position) { return LocalToViewport(ToLocal(position)); }
 		public Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }

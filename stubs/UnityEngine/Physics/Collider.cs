@@ -8,10 +8,6 @@ namespace UnityEngine
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
-		/// <summary>Accepted and ignored.</summary>
-		public object material { get; set; }
-		public object sharedMaterial { get; set; }
-		public float contactOffset { get; set; } = 0.01f;
 
 		/// <summary>The Rigidbody on this object or the nearest parent, or null.</summary>
 		public Rigidbody attachedRigidbody { get { return GetComponentInParent<Rigidbody>(); } }
@@ -26,8 +22,6 @@ namespace UnityEngine
 
 		/// <summary>Where a ray from outside first enters the shape; false when it misses or starts inside.</summary>
 		internal virtual bool RayEnter(Ray ray, out float distance, out Vector3 normal) { distance = 0f; normal = Vector3.zero; return false; }
-
-		public virtual Vector3 ClosestPoint(Vector3 position) { return bounds.ClosestPoint(position); }
 
 		public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
 		{
@@ -51,12 +45,6 @@ namespace UnityEngine
 		}
 
 		public override Bounds bounds { get { float r = WorldRadius; return new Bounds(WorldCenter, new Vector3(r, r, r) * 2f); } }
-
-		public override Vector3 ClosestPoint(Vector3 position)
-		{
-			Vector3 c = WorldCenter, d = position - c; float r = WorldRadius;
-			return d.sqrMagnitude <= r * r ? position : c + d.normalized * r;
-		}
 
 		internal override bool RayEnter(Ray ray, out float distance, out Vector3 normal)
 		{
@@ -98,13 +86,6 @@ namespace UnityEngine
 		}
 
 		internal Vector3 ToLocal(Vector3 world) { return Quaternion.Inverse(transform.rotation) * (world - WorldCenter); }
-		internal Vector3 ToWorld(Vector3 local) { return WorldCenter + transform.rotation * local; }
-
-		public override Vector3 ClosestPoint(Vector3 position)
-		{
-			Vector3 p = ToLocal(position), e = WorldHalfExtents;
-			return ToWorld(new Vector3(Mathf.Clamp(p.x, -e.x, e.x), Mathf.Clamp(p.y, -e.y, e.y), Mathf.Clamp(p.z, -e.z, e.z)));
-		}
 
 		internal override bool RayEnter(Ray ray, out float distance, out Vector3 normal)
 		{

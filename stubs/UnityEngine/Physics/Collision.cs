@@ -30,9 +30,6 @@ namespace UnityEngine
 		/// <summary>The other body's velocity minus this body's.</summary>
 		public Vector3 relativeVelocity { get; }
 		public ContactPoint[] contacts { get; }
-		public int contactCount { get { return contacts.Length; } }
-		public ContactPoint GetContact(int index) { return contacts[index]; }
-		public Vector3 impulse { get { return Vector3.zero; } }
 	}
 
 	public struct RaycastHit
@@ -46,7 +43,6 @@ namespace UnityEngine
 		public Vector3 point { get; set; }
 		public Vector3 normal { get; set; }
 		public float distance { get; set; }
-		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
 		/// <summary>The hit Rigidbody's transform when there is one, else the collider's.</summary>
 		public Transform transform
 		{

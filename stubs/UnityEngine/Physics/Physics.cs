@@ -14,7 +14,6 @@ namespace UnityEngine
 	{
 		public const int IgnoreRaycastLayer = 1 << 2;
 		public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-		public const int AllLayers = ~0;
 		const int MaxSubSteps = 200;
 
 		static readonly Vector3 s_DefaultGravity = new Vector3(0f, -9.81f, 0f);
@@ -268,31 +267,6 @@ namespace UnityEngine
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
 		{
 			return Cast(ray, maxDistance, layerMask, out hitInfo);
-		}
-		public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit hit; return Cast(ray, maxDistance, layerMask, out hit);
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			return Cast(new Ray(origin, direction), maxDistance, layerMask, out hitInfo);
-		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			RaycastHit hit; return Cast(new Ray(origin, direction), maxDistance, layerMask, out hit);
-		}
-
-		/// <summary>Every hit along the ray, nearest first.</summary>
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
-		{
-			var hits = new List<RaycastHit>();
-			foreach (Collider c in Object.FindObjectsOfType<Collider>())
-			{
-				RaycastHit h;
-				if (Hits(c, ray, maxDistance, layerMask, out h)) hits.Add(h);
-			}
-			hits.Sort((x, y) => x.distance.CompareTo(y.distance));
-			return hits.ToArray();
 		}
 
 		static bool Cast(Ray ray, float maxDistance, int layerMask, out RaycastHit hitInfo)

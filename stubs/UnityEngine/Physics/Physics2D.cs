@@ -11,7 +11,6 @@ namespace UnityEngine
 	{
 		public Vector2 velocity { get; set; }
 		public float angularVelocity { get; set; }
-		public float mass { get { return m_Mass; } set { m_Mass = Math.Max(value, 1e-7f); } }
 		float m_Mass = 1f;
 		public float gravityScale { get; set; } = 1f;
 		public float drag { get; set; }
@@ -19,32 +18,22 @@ namespace UnityEngine
 		public bool isKinematic { get; set; }
 		public bool simulated { get; set; } = true;
 		public bool freezeRotation { get; set; }
-		public Vector2 position { get { return transform.position; } set { transform.position = new Vector3(value.x, value.y, transform.position.z); } }
 
 		internal Vector2 m_PendingVelocity;
-		internal float m_PendingAngular;
-		internal Vector2? m_MoveTarget;
 
 		public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force)
 		{
 			m_PendingVelocity += mode == ForceMode2D.Impulse ? force / m_Mass : force * (Time.fixedDeltaTime / m_Mass);
 		}
-		public void AddRelativeForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) { AddForce(transform.rotation * (Vector3)force, mode); }
-		public void AddTorque(float torque, ForceMode2D mode = ForceMode2D.Force)
-		{
-			m_PendingAngular += mode == ForceMode2D.Impulse ? torque / m_Mass : torque * Time.fixedDeltaTime / m_Mass;
-		}
-		public void MovePosition(Vector2 position) { m_MoveTarget = position; }
 
 		internal void Integrate(float dt, Vector2 gravity)
 		{
-			if (m_MoveTarget.HasValue) { position = m_MoveTarget.Value; m_MoveTarget = null; }
-			if (isKinematic) { m_PendingVelocity = Vector2.zero; m_PendingAngular = 0f; return; }
+			if (isKinematic) { m_PendingVelocity = Vector2.zero; return; }
 			Vector2 v = velocity + m_PendingVelocity + gravity * gravityScale * dt;
 			if (drag > 0f) v *= Math.Max(0f, 1f - drag * dt);
-			float w = freezeRotation ? 0f : angularVelocity + m_PendingAngular;
+			float w = freezeRotation ? 0f : angularVelocity;
 			if (angularDrag > 0f) w *= Math.Max(0f, 1f - angularDrag * dt);
-			m_PendingVelocity = Vector2.zero; m_PendingAngular = 0f;
+			m_PendingVelocity = Vector2.zero;
 			velocity = v; angularVelocity = w;
 		}
 	}
@@ -61,7 +50,6 @@ namespace UnityEngine
 		}
 		/// <summary>World-space box around the collider (z from the transform, zero depth).</summary>
 		public virtual Bounds bounds { get { Vector2 c = WorldCenter; return new Bounds(new Vector3(c.x, c.y, transform.position.z), Vector3.zero); } }
-		public bool OverlapPoint(Vector2 point) { Bounds b = bounds; return point.x >= b.min.x && point.x <= b.max.x && point.y >= b.min.y && point.y <= b.max.y; }
 	}
 
 	/// <summary>Rotation is ignored: the box stays axis-aligned.</summary>
@@ -114,11 +102,8 @@ namespace UnityEngine
 		public Rigidbody2D rigidbody { get; }
 		public Rigidbody2D otherRigidbody { get; }
 		public GameObject gameObject { get { return rigidbody != null ? rigidbody.gameObject : collider.gameObject; } }
-		public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider.transform; } }
 		public Vector2 relativeVelocity { get; }
 		public ContactPoint2D[] contacts { get; }
-		public int contactCount { get { return contacts.Length; } }
-		public ContactPoint2D GetContact(int index) { return contacts[index]; }
 	}
 
 	/// <summary>2D world: bodies move in XY under Physics2D.gravity; overlaps send OnCollisionEnter2D / OnTriggerEnter2D once.</summary>

@@ -6,15 +6,12 @@ namespace UnityEngine
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0,
 		FreezePositionX = 2,
 		FreezePositionY = 4,
 		FreezePositionZ = 8,
 		FreezeRotationX = 16,
 		FreezeRotationY = 32,
 		FreezeRotationZ = 64,
-		FreezePosition = 14,
-		FreezeRotation = 112,
 		FreezeAll = 126
 	}
 
@@ -23,7 +20,6 @@ namespace UnityEngine
 		Force = 0,
 		Acceleration = 5,
 		Impulse = 1,
-		VelocityChange = 2
 	}
 
 	/// <summary>
@@ -44,21 +40,12 @@ namespace UnityEngine
 		public bool detectCollisions { get; set; } = true;
 		public RigidbodyConstraints constraints { get; set; }
 
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
 		// Accumulated until the next physics step: velocity change and angular velocity change.
 		internal Vector3 m_PendingVelocity, m_PendingAngular;
 		internal Vector3? m_MoveTarget;
-		internal Quaternion? m_RotateTarget;
-		bool m_Sleeping;
 
-		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { m_PendingVelocity += Change(force, mode); m_Sleeping = false; }
-		public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.rotation * force, mode); }
-		public void AddRelativeForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeForce(new Vector3(x, y, z), mode); }
-		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { m_PendingAngular += Change(torque, mode); m_Sleeping = false; }
-		public void AddTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddTorque(new Vector3(x, y, z), mode); }
+		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { m_PendingVelocity += Change(force, mode); }
+		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { m_PendingAngular += Change(torque, mode); }
 		public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { AddTorque(transform.rotation * torque, mode); }
 		public void AddRelativeTorque(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddRelativeTorque(new Vector3(x, y, z), mode); }
 
@@ -92,19 +79,13 @@ namespace UnityEngine
 
 		/// <summary>Teleports the body at the next physics step.</summary>
 		public void MovePosition(Vector3 position) { m_MoveTarget = position; }
-		public void MoveRotation(Quaternion rot) { m_RotateTarget = rot; }
 
-		public void Sleep() { m_Sleeping = true; velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-		public void WakeUp() { m_Sleeping = false; }
-		public bool IsSleeping() { return m_Sleeping; }
-
-		internal bool IsSimulated { get { return !isKinematic && !m_Sleeping; } }
+		internal bool IsSimulated { get { return !isKinematic; } }
 
 		/// <summary>Applies pending forces, gravity and drag to the velocity (called once per step).</summary>
 		internal void Integrate(float dt, Vector3 gravity)
 		{
 			if (m_MoveTarget.HasValue) { transform.position = m_MoveTarget.Value; m_MoveTarget = null; }
-			if (m_RotateTarget.HasValue) { transform.rotation = m_RotateTarget.Value; m_RotateTarget = null; }
 			if (isKinematic)
 			{
 				m_PendingVelocity = Vector3.zero; m_PendingAngular = Vector3.zero;
