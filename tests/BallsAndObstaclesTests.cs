@@ -212,7 +212,39 @@ public class BallsAndObstaclesTests : HostTest
 		Assert.Equal(0, Player.GetScore());
 	}
 
+	[Theory]
+	[InlineData("power_ball", false)]
+	[InlineData("ball", true)] // any other ball leaves the skull tree breathing
+	public void SkullTreeBreathesUntilAPowerBallShutsIt(string ballName, bool breathing)
+	{
+		GultiControl g = null; BallControl ball = null; SkullTreeController tree = null; SphereCollider mouth = null;
+		UnityHost.Build(() =>
+		{
+			g = Level(); ball = Ball(typeof(TransparentBallControl)); ball.name = ballName;
+			tree = Box<SkullTreeController>(0, 3);
+			mouth = tree.gameObject.AddComponent<SphereCollider>();
+			tree.treeAnimation = tree.gameObject.AddComponent<Animator>();
+			tree.treeRenderer = tree.gameObject.AddComponent<SkinnedMeshRenderer>();
+			tree.dummyColl = Child(tree.transform, "dummy").gameObject.AddComponent<SphereCollider>();
+		});
+		UnityHost.RunSeconds(1f);
+		Assert.Equal(50f / 28.9f, mouth.radius, 2);
+		Assert.Equal(3.46f, mouth.radius + tree.dummyColl.radius, 3);
+		Shoot(g, ball, 90);
+		Assert.Equal(breathing, tree.treeAnimation.enabled);
+		NoException();
+	}
+
 	// ---- Job 7 ----
+
+	[Fact]
+	public void GolaBallFacesItsFlight()
+	{
+		GultiControl g = null; BallControl ball = null;
+		UnityHost.Build(() => { g = Level(); ball = Ball(typeof(TransparentBallControl), 0.5f); ball.gameObject.AddComponent<GolaRotation>(); });
+		Shoot(g, ball, 5);
+		Assert.True(Vector3.Dot(ball.transform.forward, ball.GetComponent<Rigidbody>().velocity.normalized) > 0.99f);
+	}
 
 	[Theory]
 	[InlineData(typeof(ThreeBallControl), "leftBall1 -20 rightBall1 20")]
