@@ -108,9 +108,8 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			return SceneObjects().FirstOrDefault(g => g.activeInHierarchy && (g.name == name || name.Contains("/") && PathOf(g).EndsWith(name.TrimStart('/'))));
+			return SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 		}
-		static string PathOf(GameObject g) { return g.transform.parentTransform == null ? g.name : PathOf(g.transform.parentTransform.gameObject) + "/" + g.name; }
 		public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
