@@ -47,14 +47,10 @@ public class AudioFxController : MonoBehaviour
 		isDragging = false;
 	}
 
-	void Start () 
+	void Awake ()
 	{
-		isFxOn = PlayerPrefsX.GetBool ("IsFxOn");
-
-		playStretch = true;
-		gc = GetComponent<GultiControl> ();
-		
-		// The sources are created here, before EnableFx or DisableFx set their volumes.
+		// The sources are created here, before OnEnable subscribes, so a toggle set in another
+		// Awake finds them when EnableFx or DisableFx set their volumes.
 		gultiSource = gameObject.AddComponent<AudioSource>();
 		gultiSource.clip = gultiStretch;
 		gultiSource.volume = 1.0f;
@@ -64,6 +60,14 @@ public class AudioFxController : MonoBehaviour
 
 		wrongFxSource = gameObject.AddComponent<AudioSource>();
 		wrongFxSource.clip = wrongFxClip;
+	}
+
+	void Start () 
+	{
+		isFxOn = !PlayerPrefsX.GetBool ("IsFxOff");
+
+		playStretch = true;
+		gc = GetComponent<GultiControl> ();
 
 		if(isFxOn)
 		{
@@ -79,7 +83,7 @@ public class AudioFxController : MonoBehaviour
 
 	void Update () 
 	{
-		if(isDragging && PlayerPrefsX.GetBool("IsFxOn"))
+		if(isDragging && !PlayerPrefsX.GetBool("IsFxOff"))
 		{
 			// playStretch alternates, so the clip starts once per change to Stretching or Squashing,
 			// not every frame.
@@ -115,7 +119,7 @@ public class AudioFxController : MonoBehaviour
 
 	public void PlayBallWhoosh()
 	{
-		if(PlayerPrefsX.GetBool("IsFxOn"))
+		if(!PlayerPrefsX.GetBool("IsFxOff"))
 		{
 			// Requires an object tagged Selected Ball that has an AudioSource.
 			ballWhooshSource = GameObject.FindGameObjectWithTag ("Selected Ball").GetComponent<AudioSource> ();
@@ -126,7 +130,7 @@ public class AudioFxController : MonoBehaviour
 
 	public void PlayRescueFx()
 	{
-		if(PlayerPrefsX.GetBool ("IsFxOn"))
+		if(!PlayerPrefsX.GetBool ("IsFxOff"))
 		{
 			rescueFxSource.Play();
 		}
@@ -134,7 +138,7 @@ public class AudioFxController : MonoBehaviour
 
 	public void PlayWrongFx()
 	{
-		if(PlayerPrefsX.GetBool ("IsFxOn"))
+		if(!PlayerPrefsX.GetBool ("IsFxOff"))
 		{
 			wrongFxSource.Play();
 		}
@@ -142,20 +146,19 @@ public class AudioFxController : MonoBehaviour
 
 	void ToggleFxSound()
 	{
-		// Volumes follow the old state; the flipped value is then saved.
+		// Volumes follow the setting the toggle has just saved.
+		isFxOn = !PlayerPrefsX.GetBool("IsFxOff");
 		if(isFxOn)
 		{
-			DisableFx();
+			EnableFx();
 
 		}
 
 		else
 		{
-			EnableFx();
+			DisableFx();
 		}
 
-		isFxOn = !isFxOn;
-		PlayerPrefsX.SetBool("IsFxOn", isFxOn);
 		Debug.Log("Fx sound toggled = " + isFxOn);
 	}
 

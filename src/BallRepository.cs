@@ -22,13 +22,24 @@ public static class BallRepository
 
 	static int lastInventoryBall;
 
+	/// <summary>
+	/// An index below 0 is no inventory ball: it counts 0 and is never set.
+	/// </summary>
 	public static int GetBallCount(int index)
 	{
+		if (index < 0)
+		{
+			return 0;
+		}
 		return EncryptedPlayerPrefs.GetInt(ballNames[index]);
 	}
 
 	public static void SetBallCount(int index, int count)
 	{
+		if (index < 0)
+		{
+			return;
+		}
 		EncryptedPlayerPrefs.SetInt(ballNames[index], count);
 	}
 

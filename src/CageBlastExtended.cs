@@ -46,7 +46,7 @@ public class CageBlastExtended : MonoBehaviour {
 		//If there "IS" A Path the Bird is Trapped into
 		foreach(GameObject bird in birdPaths){
 			AudioSource audSrc = bird.AddComponent<AudioSource>();
-			if(kanaClip && PlayerPrefsX.GetBool("IsFxOn")) {
+			if(kanaClip && !PlayerPrefsX.GetBool("IsFxOff")) {
 				audSrc.clip = kanaClip;
 				audSrc.Play();
 			}

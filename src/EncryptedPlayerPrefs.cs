@@ -10,7 +10,7 @@ using System.Text;
 /// </summary>
 public static class EncryptedPlayerPrefs
 {
-	const string secret = "R3scu3B1rd5";
+	const string secret = "Peppercorn";
 	const char separator = '|';
 
 	public static int GetInt(string key)

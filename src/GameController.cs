@@ -133,14 +133,19 @@ public class GameController : MonoBehaviour
                     // the player still wins.
                     if (ballCount <= 0 && (targetCount > 0 || liveEnemyCount > 0))
                     {
-                        // Unlike the win branch, isGameLost is not set here. Later calls can raise
-                        // GameLost again while the loss condition holds.
+                        isGameLost = true;
                         GameManager.GameLost();
                         return;
                     }
 
             if (targetCount <= 0 && liveEnemyCount <= 0)
             {
+                // In a tutorial the win is the stage's, and the level goes on.
+                if (FindObjectOfType<TutorialStage>())
+                {
+                    GameManager.TutorialStageWon();
+                    return;
+                }
                 isGameWon = true;
                 GameManager.GameWon();
             }

@@ -107,6 +107,7 @@ public class SetBall : MonoBehaviour
 
 	void InstantiateBall(int index)
 	{
+		RemoveOldBall();
 		SetNewBall(index);
 	}
 
@@ -184,9 +185,8 @@ public class SetBall : MonoBehaviour
 			ballGo.transform.SetParent(boat);
 			ballGo.transform.position = shooter.position;
 
-			// This stores the position in the FindGameObjectsWithTag result as the inventory
-			// index, not a slot in balls.
-			BallRepository.SetLastInventoryBall(index);
+			// A level's own ball is no inventory ball, so a shot with it takes from no stock.
+			BallRepository.SetLastInventoryBall(-1);
 			ballGo.name = cloneBall[index].name;
 			ballGo.tag = "Selected Ball";
 	        gc.SetSelectedBall(ballGo);

@@ -5,6 +5,25 @@ using UnityEngine;
 /// </summary>
 public class StoreClose : MonoBehaviour {
 
+	void OnEnable()
+	{
+		GameManager.OnStoreOpen += OnStoreOpen;
+	}
+
+	void OnDisable()
+	{
+		GameManager.OnStoreOpen -= OnStoreOpen;
+	}
+
+	// Escape in the store raises StoreButtonClick(false).
+	void OnStoreOpen(bool willOpen)
+	{
+		if(!willOpen)
+		{
+			CloseStore();
+		}
+	}
+
 	public void CloseStore(  ){
 		Screen.orientation = ScreenOrientation.AutoRotation;
 		gameObject.SetActive(false);

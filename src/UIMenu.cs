@@ -86,7 +86,7 @@ public class UIMenu : MonoBehaviour {
     }
 
     /// <summary>
-    /// Resets per-level miss counters because statics survive scene reloads.
+    /// Resets per-level miss counters and the wish bird flag because statics survive scene reloads.
     /// </summary>
     void Start()
     {
@@ -98,6 +98,7 @@ public class UIMenu : MonoBehaviour {
         didntMissCount = 0;
         didMiss = false;
         missCount = 0;
+        WishBirdGenerator.hasGeneratedWishBird = false;
         GetGameController();
         // Loads the saved hattrick total so TestHattrick adds to it.
         hattrickCount = EncryptedPlayerPrefs.GetInt("HATTRICKCOUNT");

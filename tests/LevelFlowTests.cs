@@ -1,5 +1,5 @@
-// Jobs 4 (win or loss), 5 (win and lose windows), 8 (hattrick) and 11 (pause, resume, quit, Escape) in a level
-// built as its scene joins the game's classes; balls land on what they are shot at and blast as in play.
+// Jobs 4 (win or loss), 5 (win and lose windows), 8 (hattrick), 9 (a wish bird left out) and 11 (pause, resume, quit,
+// Escape) in a level built as its scene joins the game's classes; balls land on what they are shot at and blast as in play.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -30,49 +30,53 @@ public class LevelFlowTests : HostTest, IDisposable
 		return go;
 	}
 
-	/// <summary>Loads a level scene: the GameController object (GameController, GultiControl, SetBall), the boat
-	/// with its sling, cages, metal balls, the ground, and the UI (UIMenu, its windows and the hattrick window).</summary>
+	/// <summary>Loads a level scene built by Objects.</summary>
 	static UIMenu Level(string scene, int cages = 1, int balls = 2, Action more = null)
 	{
 		UIMenu ui = null;
-		UnityHost.SceneBuilder = _ =>
-		{
-			Transform boat = Obj("Boat", null, "Boat").transform;
-			var gulti = Make<Animation>("gulti", "Gulti", Obj("New Gulty", boat).transform);
-			gulti.AddState("Gulti Bend", 5);
-			Obj("holder", gulti.transform, "Holder"); Obj("gulty_body", gulti.transform); Obj("Touch Trigger", boat); Obj("Shooter Look At", boat);
-			var gc = Make<GameController>("GC", "GameController");
-			Set(gc, "trajectory", UnityHost.NewPrefab("t")); Set(gc, "spinTrajectory", UnityHost.NewPrefab("s"));
-			gc.gameObject.AddComponent<GultiControl>();
-			gc.gameObject.AddComponent<SetBall>().balls = Array.ConvertAll("BeeBall DimBall GolaBall TrjBall SnowBall PathorBall PowerBall SpinBall ThreeBall TransparentBall TwoBall WoodBall".Split(), UnityHost.NewPrefab);
-			var blast = UnityHost.NewPrefab("blast");
-			blast.AddComponent<BlastEffectController>(); blast.AddComponent<ParticleSystem>();
-			for (int i = 0; i < cages; i++) Make<BoxCollider>("cage", "Target").transform.position = new Vector3(-5 * i - 5, 0, 0);
-			for (int i = 0; i < balls; i++)
-			{
-				var b = Make<BallControl>("ball", "Metal Ball");
-				b.blast = blast; b.ballPrice = 10;
-				b.gameObject.AddComponent<SphereCollider>(); b.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-				b.transform.position = new Vector3(5 * i + 5, 0, 0);
-			}
-			Make<BoxCollider>("ground").transform.position = Vector3.down * 20;
-			ui = Make<UIMenu>("UI", "UI");
-			ui.pauseButton = Obj("pause"); ui.inventoryWindow = Obj("inventory");
-			ui.winWindow = Make<Animator>("win").gameObject; ui.quitWindow = Make<Animator>("quit").gameObject; ui.levelFailAnim = Make<Animator>("fail");
-			ui.stars = new[] { Obj("s1", null, null, false), Obj("s2", null, null, false), Obj("s3", null, null, false) };
-			var h = Make<HattrickBonus>("hattrick");
-			h.gameObject.AddComponent<AudioSource>();
-			h.title = Obj("title"); h.ballLogo = Make<Image>("logo").gameObject; h.ballLogos = new Sprite[4];
-			(ui.HattrickWinodw = h.gameObject).SetActive(false);
-			more?.Invoke();
-		};
+		UnityHost.SceneBuilder = _ => ui = Objects(cages, balls, more);
 		SceneManager.LoadScene(scene);
 		UnityHost.Frames(3);
 		return ui;
 	}
 
+	/// <summary>A level scene's objects: the GameController object (GameController, GultiControl, SetBall), the boat
+	/// with its sling, cages, metal balls, the ground, and the UI (UIMenu, its windows and the hattrick window).</summary>
+	internal static UIMenu Objects(int cages, int balls, Action more)
+	{
+		Transform boat = Obj("Boat", null, "Boat").transform;
+		var gulti = Make<Animation>("gulti", "Gulti", Obj("New Gulty", boat).transform);
+		gulti.AddState("Gulti Bend", 5);
+		Obj("holder", gulti.transform, "Holder"); Obj("gulty_body", gulti.transform); Obj("Touch Trigger", boat); Obj("Shooter Look At", boat);
+		var gc = Make<GameController>("GC", "GameController");
+		Set(gc, "trajectory", UnityHost.NewPrefab("t")); Set(gc, "spinTrajectory", UnityHost.NewPrefab("s"));
+		gc.gameObject.AddComponent<GultiControl>();
+		gc.gameObject.AddComponent<SetBall>().balls = Array.ConvertAll("BeeBall DimBall GolaBall TrjBall SnowBall PathorBall PowerBall SpinBall ThreeBall TransparentBall TwoBall WoodBall".Split(), UnityHost.NewPrefab);
+		var blast = UnityHost.NewPrefab("blast");
+		blast.AddComponent<BlastEffectController>(); blast.AddComponent<ParticleSystem>();
+		for (int i = 0; i < cages; i++) Make<BoxCollider>("cage", "Target").transform.position = new Vector3(-5 * i - 5, 0, 0);
+		for (int i = 0; i < balls; i++)
+		{
+			var b = Make<BallControl>("ball", "Metal Ball");
+			b.blast = blast; b.ballPrice = 10;
+			b.gameObject.AddComponent<SphereCollider>(); b.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+			b.transform.position = new Vector3(5 * i + 5, 0, 0);
+		}
+		Make<BoxCollider>("ground").transform.position = Vector3.down * 20;
+		UIMenu ui = Make<UIMenu>("UI", "UI");
+		ui.pauseButton = Obj("pause"); ui.inventoryWindow = Obj("inventory");
+		ui.winWindow = Make<Animator>("win").gameObject; ui.quitWindow = Make<Animator>("quit").gameObject; ui.levelFailAnim = Make<Animator>("fail");
+		ui.stars = new[] { Obj("s1", null, null, false), Obj("s2", null, null, false), Obj("s3", null, null, false) };
+		var h = Make<HattrickBonus>("hattrick");
+		h.gameObject.AddComponent<AudioSource>();
+		h.title = Obj("title"); h.ballLogo = Make<Image>("logo").gameObject; h.ballLogos = new Sprite[4];
+		(ui.HattrickWinodw = h.gameObject).SetActive(false);
+		more?.Invoke();
+		return ui;
+	}
+
 	/// <summary>Shoots the ball on the sling (else a metal ball) onto the object; a broken cage goes with the hit.</summary>
-	static void Shoot(GameObject onto, bool breaks = false)
+	internal static void Shoot(GameObject onto, bool breaks = false)
 	{
 		GameObject b = GameObject.FindGameObjectWithTag("Selected Ball") ?? GameObject.FindGameObjectWithTag("Metal Ball");
 		b.transform.SetParent(null);
@@ -113,6 +117,7 @@ public class LevelFlowTests : HostTest, IDisposable
 			Obj("enemy", null, "Enemy");
 			for (int i = 0; i < liveEnemies; i++) Obj("live", null, "LiveEnemy");
 		});
+		GameManager.CountBirds(); // a bird arriving later decides nothing again
 		Assert.Equal(outcome, string.Join(" ", outcomes));
 	}
 
@@ -270,6 +275,30 @@ public class LevelFlowTests : HostTest, IDisposable
 		UnityHost.RunSeconds(3.5f);
 		Assert.False(ui.HattrickWinodw.activeSelf);
 		Assert.Empty(outcomes);
+		NoExceptions();
+	}
+
+	// Job 9
+	[Fact]
+	public void Job9_a_wish_bird_left_out_does_not_hold_the_turns_of_the_reloaded_level()
+	{
+		int builds = 0;
+		var ui = Level("00 - 01", 1, 3, () =>
+		{
+			builds++;
+			Set(Make<WishBirdGenerator>("Wish"), "wishBirds", new[] { UnityHost.NewPrefab("wish bird") });
+			var loader = Make<GameNameController>("Loader");
+			loader.screenCover = Make<Image>("Cover").gameObject;
+			loader.progress = Obj("Progress").transform;
+		});
+		Shoot(Cage);
+		UnityEngine.Random.InitState(13); // Random.Range(0, 10) draws 5: the second hit in a row summons
+		Shoot(Cage);
+		Assert.True(WishBirdGenerator.hasGeneratedWishBird);
+		ui.ReloadLevel();
+		Assert.True(UnityHost.RunUntil(() => builds == 2 && GameObject.FindGameObjectWithTag("Selected Ball"), 300));
+		Shoot(GameObject.Find("ground"));
+		Assert.NotNull(GameObject.FindGameObjectWithTag("Selected Ball")); // the miss ended the turn
 		NoExceptions();
 	}
 

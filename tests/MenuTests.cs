@@ -16,12 +16,11 @@ public class MenuTests : HostTest
 	static UIMenu menu;
 	static StartUI ui;
 
-	// Build list: splash, home, the levels. Each scene loaded gets a loader (cover, progress) and what build makes.
+	// The host's build list (logo, home, the levels). Each scene loaded gets a loader (cover, progress) and what build makes.
 	static void Scenes(Action<string> build)
 	{
 		loads.Clear(); uncovered.Clear();
-		UnityHost.BuildScenes.AddRange(new[] { "splash", "homescreen" });
-		UnityHost.BuildScenes.AddRange(ReadSceneNames.sScenes);
+		global::Scenes.Install();
 		UnityHost.SceneBuilder = n =>
 		{
 			if ((object)loader != null && !(loader.screenCover.activeSelf && loader.screenCover.transform.localScale.x == 1)) uncovered.Add(n);
@@ -386,45 +385,36 @@ public class MenuTests : HostTest
 	// ---- Job 20: tutorial
 
 	[Fact]
-	public void WonStagesAdvanceThenTheFirstLevelLoads()
+	public void HitStagesAdvanceAMissStaysThenTheFirstLevelLoads()
 	{
-		GameObject[] stages = new GameObject[3];
-		PracticeGultiControl sling = null;
+		GameObject[] stages = new GameObject[3], cages = new GameObject[3];
 		Scenes(n =>
 		{
-			if (n != "Tutorial") return;
-			Make<Camera>("Camera", "MainCamera");
-			GameObject boat = new GameObject("Boat") { tag = "Boat" };
-			Transform gulti = new GameObject("gulti").transform;
-			gulti.SetParent(new GameObject("New Gulty").transform);
-			gulti.parent.SetParent(boat.transform);
-			gulti.gameObject.AddComponent<Animation>();
-			foreach (string c in new[] { "holder", "gulty_body" }) new GameObject(c).transform.SetParent(gulti);
-			foreach (string c in new[] { "Touch Trigger", "Shooter Look At" }) new GameObject(c).transform.SetParent(boat.transform);
-			new GameObject("Gulti").tag = "Gulti";
-			sling = Make<PracticeGultiControl>();
-			TutorialStage ts = Make<TutorialStage>();
-			for (int i = 0; i < 3; i++) { stages[i] = Make<TutorialNewLevelEnabled>("Stage", null, ts.transform).gameObject; stages[i].SetActive(i == 0); }
-			Set(ts, "stages", stages);
+			if (n == "Tutorial") LevelFlowTests.Objects(0, 4, () =>
+			{
+				TutorialStage ts = Make<TutorialStage>();
+				for (int i = 0; i < 3; i++)
+				{
+					stages[i] = Make<TutorialNewLevelEnabled>("Stage", null, ts.transform).gameObject;
+					cages[i] = Make<BoxCollider>("Cage", "Target", stages[i].transform).gameObject;
+					cages[i].AddComponent<CageBlast>().transform.position = new Vector3(-5, 0, 0);
+					stages[i].SetActive(i == 0);
+				}
+				Set(ts, "stages", stages);
+			});
 		});
 		int newStages = 0;
 		GameManager.GameState count = () => newStages++;
 		GameManager.OnTutorialNewLevelEnabled += count;
 		Open("Tutorial");
-		UnityHost.Frame();
-		Input.SetMouseButton(0, true);
-		UnityHost.Frame();
-		Input.SetMouseButton(0, false);
-		UnityHost.Frame();
-		Assert.Equal(GultiControl.GultiState.Inactive, sling.gultiState);
-		GameManager.GultiDisabled();
-		GameManager.TutorialStageWon();
-		Assert.Equal(new[] { false, true, false }, Array.ConvertAll(stages, s => s.activeSelf));
-		Assert.Equal(GultiControl.GultiState.Inactive, sling.gultiState);
-		GameManager.TutorialStageWon();
-		UnityHost.RunSeconds(1);
-		Assert.Equal("Tutorial", Active());
-		GameManager.TutorialStageWon();
+		UnityHost.Frames(3);
+		foreach (var (onto, stage) in new[] { (cages[0], 1), (GameObject.Find("ground"), 1), (cages[1], 2) })
+		{
+			LevelFlowTests.Shoot(onto);
+			Assert.Equal(new[] { stage == 0, stage == 1, stage == 2 }, Array.ConvertAll(stages, s => s.activeSelf));
+			Assert.NotNull(GameObject.FindGameObjectWithTag("Selected Ball"));
+		}
+		LevelFlowTests.Shoot(cages[2]);
 		Assert.True(UnityHost.RunUntil(() => Active() == "01 - 01", 200));
 		GameManager.OnTutorialNewLevelEnabled -= count;
 		Assert.Equal(3, newStages);

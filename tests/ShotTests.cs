@@ -1,16 +1,17 @@
-// Jobs 1 (the shot) and 2 (freeing a bird), played in the level Scenes builds, with the mouse.
+// Jobs 1 (the shot, and an inventory ball's), 2 (freeing a bird) and 12 (effects off at home, in the level), played in the
+// scenes Scenes builds, with the mouse.
 using System;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class ShotTests : HostTest
 {
-	// The first level with a ball on the sling; effects on, as FirstTimeStatsLoader saves them at first launch.
+	// The first level with a ball on the sling; effects on, as nothing saved them off.
 	static Scenes.Level Play()
 	{
 		WishBirdGenerator.hasGeneratedWishBird = false;
-		PlayerPrefsX.SetBool("IsFxOn", true);
 		Scenes.Level L = Scenes.StartLevel();
 		UnityHost.RunUntil(() => L.gulti.SelectedBall != null, 60);
 		return L;
@@ -54,8 +55,8 @@ public class ShotTests : HostTest
 		GameObject ball = L.gulti.SelectedBall;
 		Assert.Equal("Selected Ball", ball.tag);
 		Assert.Equal(L.holder.position, ball.transform.position);
-		int stockOf = BallRepository.GetLastInventoryBall();
-		BallRepository.SetBallCount(stockOf, 3);
+		for (int i = 0; i < 12; i++) BallRepository.SetBallCount(i, 3);
+		UnityHost.Build(() => Make<BoxCollider>("Far Cage", "Target").transform.position = new Vector3(30, 0, 10)); // the level goes on
 		Vector3 cam0 = L.camera.transform.localPosition;
 
 		DragBack(L, 1.5f);
@@ -76,12 +77,47 @@ public class ShotTests : HostTest
 		Assert.True(rb.velocity.z > 40f);
 		Assert.Null(ball.transform.parent);
 		Assert.Equal(cam0, L.camera.transform.localPosition);
-		Assert.Equal(2, BallRepository.GetBallCount(stockOf));
 
 		// The ball's turn ends at its blast (BallDied): the next ball goes on the sling.
 		Assert.True(UnityHost.RunUntil(() => !ball && L.gulti.SelectedBall != null, 120));
 		Assert.Equal(L.holder.position, L.gulti.SelectedBall.transform.position);
-		Assert.Equal(2, BallRepository.GetBallCount(stockOf));
+		Assert.All(Enumerable.Range(0, 12), i => Assert.Equal(3, BallRepository.GetBallCount(i))); // a level ball is no stock's
+
+		// A ball chosen from the inventory (PowerBall) takes the sling's place alone, flies, and takes one from its stock.
+		GameObject levelBall = L.gulti.SelectedBall;
+		L.setBall.SelectBall("PowerBall");
+		UnityHost.Frame();
+		GameObject chosen = Assert.Single(GameObject.FindGameObjectsWithTag("Selected Ball"));
+		Assert.True(!levelBall && chosen.name == "PowerBall" && chosen == L.gulti.SelectedBall);
+		DragBack(L, 1.5f);
+		Release();
+		Assert.True(chosen.GetComponent<Rigidbody>().velocity.z > 40f);
+		Assert.All(L.balls.Where(b => b), b => Assert.True(b.GetComponent<Rigidbody>().isKinematic));
+		Assert.Equal((2, 3), (BallRepository.GetBallCount(6), BallRepository.GetBallCount(0)));
+		Assert.DoesNotContain(Debug.Logs, l => l.StartsWith("Exception"));
+	}
+
+	[Fact]
+	public void FxOffAtHome_SilencesTheLevelUntilSwitchedOnThere()
+	{
+		Scenes.Install();
+		SceneManager.LoadScene(Scenes.HomeScene);
+		UnityHost.Frame();
+		Scenes.home.fxToggle.isOn = true;
+		Scenes.home.playButton.onClick.Invoke();
+		Assert.True(UnityHost.RunUntil(() => Scenes.level != null && Scenes.level.gulti.SelectedBall != null, 600));
+		Scenes.Level L = Scenes.level;
+		Assert.True(L.fxToggle.isOn);
+		AudioSource[] fx = L.controller.GetComponents<AudioSource>().Append(L.gulti.SelectedBall.GetComponent<AudioSource>()).ToArray();
+		foreach (bool on in new[] { false, true })
+		{
+			L.fxToggle.isOn = !on;
+			int[] played = Array.ConvertAll(fx, a => a.playCount);
+			if (on) Press(L.gulti.SelectedBall.transform.position + new Vector3(0, 0, 0.5f)); // back towards the sling
+			else DragBack(L, 1.5f);
+			L.audioFx.PlayBallWhoosh(); L.audioFx.PlayRescueFx(); L.audioFx.PlayWrongFx();
+			Assert.Equal(fx.Select((a, i) => (on ? 1f : 0f, on)), fx.Select((a, i) => (a.volume, a.playCount > played[i])));
+		}
 		Assert.DoesNotContain(Debug.Logs, l => l.StartsWith("Exception"));
 	}
 
@@ -96,7 +132,6 @@ public class ShotTests : HostTest
 		Scenes.Level L = Play();
 		GameObject ball = L.gulti.SelectedBall;
 		Vector3 rest = ball.transform.position;
-		BallRepository.SetBallCount(BallRepository.GetLastInventoryBall(), 3);
 		if (what == "sky") Press(new Vector3(0, 20, 30), new Vector3(0, 22, 30));
 		if (what == "paused")
 		{
@@ -115,7 +150,6 @@ public class ShotTests : HostTest
 		Assert.Equal(rest, ball.transform.position);
 		Assert.Same(L.boat.transform, ball.transform.parent);
 		Assert.Equal(Vector3.zero, ball.GetComponent<Rigidbody>().velocity);
-		Assert.Equal(3, BallRepository.GetBallCount(BallRepository.GetLastInventoryBall()));
 		Assert.Equal(what == "limit", !ball.GetComponent<Collider>().enabled);
 		Assert.Equal(what == "limit", L.touchPlane.GetComponent<Collider>().enabled);
 	}

@@ -281,17 +281,10 @@ public class StoreSocialTests : HostTest
 	public void Job16_StoreWindowOpensFrozenAndClosesWithEscape()
 	{
 		StoreScene(out UIMenu menu);
-		bool? open = null;
-		GameManager.OnStoreOpen += o => open = o;
-		menu.ButtonStoreClick(true);
-		Assert.Equal((true, 0f, false), (open.Value, Time.timeScale, menu.pauseButton.activeSelf));
-		Input.PressKey(KeyCode.Escape);
-		UnityHost.Frame();
-		Assert.Equal((false, 1f, true), (open.Value, Time.timeScale, menu.pauseButton.activeSelf));
-
 		ScrollRect scroll = null; GameObject[] groups = null; Toggle birds = null; Text price = null; StoreClose close = null;
 		UnityHost.Build(() =>
 		{
+			close = Make<StoreClose>("Store Window");
 			scroll = Make<ScrollRect>();
 			groups = new[] { new GameObject("Carts", typeof(RectTransform)), new GameObject("Birds", typeof(RectTransform)) };
 			var ts = Add<ToggleScroll>(scroll);
@@ -301,15 +294,18 @@ public class StoreSocialTests : HostTest
 			birds.onValueChanged.AddListener(_ => ts.Toggled(birds));
 			price = Make<Text>();
 			Set(Add<ShowInappPrice>(price), "skuIndex", 1);
-			close = Make<StoreClose>();
 		});
+		menu.ButtonStoreClick(true);
+		Assert.Equal((0f, false), (Time.timeScale, menu.pauseButton.activeSelf));
 		birds.isOn = true;
 		Assert.True(!groups[0].activeSelf && groups[1].activeSelf && scroll.content == groups[1].transform);
 		UnityHost.Frames(3); // no inventory yet
 		AndroidInAppPurchaseManager.Instance.LoadInventory(new AndroidProduct("a", "$0.99"), new AndroidProduct("b", "$1.99"));
 		UnityHost.Frame();
 		Assert.Equal("Buy Now\n$1.99", price.text);
-		close.CloseStore();
+		Input.PressKey(KeyCode.Escape);
+		UnityHost.Frame();
+		Assert.Equal((1f, true), (Time.timeScale, menu.pauseButton.activeSelf));
 		Assert.Equal((ScreenOrientation.AutoRotation, false), (Screen.orientation, close.gameObject.activeSelf));
 	}
 

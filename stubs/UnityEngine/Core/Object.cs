@@ -54,6 +54,7 @@ namespace UnityEngine
 
 		/// <summary>Active objects of the loaded scenes; prefabs are not found.</summary>
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
+		public static T FindObjectOfType<T>() where T : Object { return FindObjectsOfType<T>().FirstOrDefault(); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
 			var found = new List<Object>();
