@@ -15,7 +15,7 @@ public class LevelFlowTests : HostTest, IDisposable
 	public LevelFlowTests()
 	{
 		GameManager.OnGameWon += Won; GameManager.OnGameLost += Lost;
-		WishBirdGenerator.hasGeneratedWishBird = RsCursorController.isGrabbing = false; // a fresh run's statics
+		RsCursorController.isGrabbing = false; // a fresh run's static
 	}
 	void IDisposable.Dispose() { GameManager.OnGameWon -= Won; GameManager.OnGameLost -= Lost; Dispose(); }
 	void Won() { outcomes.Add("won"); }

@@ -11,7 +11,6 @@ public class ShotTests : HostTest
 	// The first level with a ball on the sling; effects on, as nothing saved them off.
 	static Scenes.Level Play()
 	{
-		WishBirdGenerator.hasGeneratedWishBird = false;
 		Scenes.Level L = Scenes.StartLevel();
 		UnityHost.RunUntil(() => L.gulti.SelectedBall != null, 60);
 		return L;
