@@ -67,10 +67,11 @@ public class BhutMaro : MonoBehaviour
 	{
 		if(hit)
 		{
-			// This check repeats every physics step while the ball is at rest, so several blast
-			// coroutines can overlap.
+			// One blast check at a time: the flag is cleared here and set again once the check is
+			// over, so a ball rolling on rests and is checked anew.
 			if(GetComponent<Rigidbody>().velocity.sqrMagnitude <= 0.005f)
 			{
+				hit = false;
 				StartCoroutine(BlastIceGola());
 			}
 		}
@@ -79,6 +80,7 @@ public class BhutMaro : MonoBehaviour
 	IEnumerator BlastIceGola()
 	{
 		yield return new WaitForSeconds(1f);
+		hit = true;
 		// The ball must still be at rest a second later, otherwise it keeps rolling and no blast
 		// happens.
 		if(GetComponent<Rigidbody>().velocity.sqrMagnitude <= 0.005f)

@@ -43,7 +43,7 @@ public class CageBlast : MonoBehaviour {
 		// speed, also frees the bird. The ball itself frees it at any speed through the switch
 		// above.
 		if(
-			col.relativeVelocity.sqrMagnitude > 20f 		
+			!hasHitMe && col.relativeVelocity.sqrMagnitude > 20f 		
 		   		&&
 		   col.gameObject.tag != "Selected Ball"
 		){

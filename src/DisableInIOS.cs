@@ -4,8 +4,8 @@ public class DisableInIOS : MonoBehaviour {
 	
 	void Start () 
 	{
-		#if UNITY_ANDROID
-		this.gameObject.SetActive(true);
+		#if UNITY_IOS
+		this.gameObject.SetActive(false);
 		#endif
 	}
 }

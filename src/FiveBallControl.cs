@@ -20,7 +20,7 @@ public class FiveBallControl : BallControl {
     }
 
     void IsShooting() {
-        isShooting = true;
+        isShooting = gameObject.CompareTag("Selected Ball");
     }
 
     public override void Start() {
@@ -61,6 +61,7 @@ public class FiveBallControl : BallControl {
                 rightBall2.transform.parent = null;
                 rightBall2.GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x +
                GetComponent<Rigidbody>().velocity.z / 20, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z);
+                isShooting = false;
             }
         }
     }

@@ -20,7 +20,7 @@ public class PathTest : MonoBehaviour
 
 		GameObject path = Instantiate (ips [Random.Range (0, ips.Length)], Vector3.zero, Quaternion.identity) as GameObject;
 		thisPath = path.GetComponent<iTweenPath>();
-		thisPath.name = Get8CharacterRandomString ();
+		thisPath.pathName = Get8CharacterRandomString ();
 		anim = GetComponentInChildren<Animator> ();
 
 		if (anim) {

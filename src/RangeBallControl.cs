@@ -100,7 +100,7 @@ public class RangeBallControl : BallControl {
 
                 case "Metal Ball":
                 case "Selected Ball":
-                    break;
+                    return;
                 default:
                     didHitAny = true;
                     // Hitting anything unlisted breaks the hit streak.

@@ -11,14 +11,14 @@ public class SkullTreeController : MonoBehaviour
 
     /// <summary>
     /// Moves ii back and forth between about 0 and 100 at 50 units per second while treeAnimation
-    /// exists. That drives the mouth blend shape and both collider radii.
+    /// exists and is enabled. That drives the mouth blend shape and both collider radii.
     /// </summary>
     IEnumerator Start () 
     {
         SphereCollider mouthCol = GetComponent<SphereCollider>();
         bool forward = true;
 
-        while (treeAnimation)
+        while (treeAnimation && treeAnimation.enabled)
         {
             if(forward)
             {
@@ -51,7 +51,7 @@ public class SkullTreeController : MonoBehaviour
             yield return null;
         }
 
-        treeRenderer.SetBlendShapeWeight(0, 0);
+        treeRenderer.SetBlendShapeWeight(1, 0);
 	
 	}
 

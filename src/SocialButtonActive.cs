@@ -69,9 +69,9 @@ public class SocialButtonActive : MonoBehaviour
 						else //time is not up disable button
 						{
 							DisableButton();
-							// Writes the current time over the start time while the wait is still
-							// running, so each visit restarts the 7 hour wait.
-							EncryptedPlayerPrefs.SetString("TUMI_6OBI_CHALAO", DateTime.UtcNow.ToString());
+							// Writes the start time back as it was, so the 7 hour wait runs from when the
+							// video was played.
+							EncryptedPlayerPrefs.SetString("TUMI_6OBI_CHALAO", waitStartTimeYoutube.ToString());
 						}
 					}
 				}
@@ -93,9 +93,8 @@ public class SocialButtonActive : MonoBehaviour
 						else //time is not up disable button
 						{
 							DisableButton();
-							// Same as above: the 1 hour wait starts again each time this runs
-							// before it is over.
-							EncryptedPlayerPrefs.SetString("6OBI_ROJ_CHALAO", DateTime.UtcNow.ToString());
+							// Same as above: the 1 hour wait runs from when the video was played.
+							EncryptedPlayerPrefs.SetString("6OBI_ROJ_CHALAO", waitStartTimeYoutube.ToString());
 						}
 					}
 				}

@@ -112,6 +112,9 @@ public class SwipeDetector : MonoBehaviour {
         else if (val - sb.value > 0) {
             StartCoroutine(ScrollLeft(1));
 		}
+        else {
+            StartCoroutine(ResetPage());
+        }
 
     }
 

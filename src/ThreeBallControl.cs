@@ -18,7 +18,7 @@ public class ThreeBallControl : BallControl {
     }
 
     void IsShooting() {
-        isShooting = true;
+        isShooting = gameObject.CompareTag("Selected Ball");
     }
 
     public override void Start() {
@@ -48,6 +48,7 @@ public class ThreeBallControl : BallControl {
                 rightBall1.GetComponent<Rigidbody>().isKinematic = false;
                 rightBall1.GetComponent<Rigidbody>().velocity = new Vector3(GetComponent<Rigidbody>().velocity.x +
                    GetComponent<Rigidbody>().velocity.z / 20, GetComponent<Rigidbody>().velocity.y, GetComponent<Rigidbody>().velocity.z);
+                isShooting = false;
             }
         }
     }

@@ -43,6 +43,8 @@ public class TrajectorySpin : BallControl {
 		//check if the ball is affected by this power or not
 		if (selectedBall.transform.Find ("SPNTRJ")) {
 			willPredict = true;
+			if (shootTrj != null)
+				StopCoroutine (shootTrj);
 			shootTrj = IShootTrajectory ();
 			StartCoroutine (shootTrj);
 		} else {

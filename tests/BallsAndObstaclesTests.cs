@@ -232,6 +232,9 @@ public class BallsAndObstaclesTests : HostTest
 		Assert.Equal(3.46f, mouth.radius + tree.dummyColl.radius, 3);
 		Shoot(g, ball, 90);
 		Assert.Equal(breathing, tree.treeAnimation.enabled);
+		float r = mouth.radius;
+		UnityHost.Frames(10);
+		Assert.Equal(breathing, mouth.radius != r); // a shut tree's mouth stays still
 		NoException();
 	}
 
@@ -275,6 +278,14 @@ public class BallsAndObstaclesTests : HostTest
 		}
 		Assert.Equal(s.Length / 2 + 1, GameObject.FindGameObjectsWithTag("Selected Ball").Length);
 		Assert.True(waiting.GetComponent<Rigidbody>().isKinematic);
+		UnityEngine.Object.Destroy(Get<GameObject>(ball, s[0])); // a side ball leaves play: no second split
+		UnityHost.Frames(2);
+		NoException();
+		foreach (var o in GameObject.FindGameObjectsWithTag("Selected Ball")) UnityEngine.Object.Destroy(o); // the turn ends
+		UnityHost.Frame();
+		waiting.tag = "Selected Ball"; // set on the sling next
+		UnityHost.Frames(2);
+		Assert.False(Get<GameObject>(waiting, s[0]).activeSelf);
 	}
 
 	[Theory]
@@ -300,6 +311,20 @@ public class BallsAndObstaclesTests : HostTest
 		Assert.Equal(score, Player.GetScore());
 		Assert.Equal(NewTurn, g.gultiState);
 		NoException();
+	}
+
+	[Fact]
+	public void RangeBallPassesAnotherBallWithoutBlast()
+	{
+		GultiControl g = null; BallControl ball = null;
+		UnityHost.Build(() =>
+		{
+			g = Level(); ball = Ball(typeof(RangeBallControl)); ball.blast = Fx("blast");
+			((RangeBallControl)ball).rangeParticle = ball.gameObject.AddComponent<ParticleSystem>();
+			Box<MeshRenderer>(0, 1, "Metal Ball");
+		});
+		Shoot(g, ball);
+		Assert.Null(GameObject.Find("blast(Clone)"));
 	}
 
 	[Fact]
@@ -336,6 +361,27 @@ public class BallsAndObstaclesTests : HostTest
 	}
 
 	[Fact]
+	public void SpinTrajectoryPredictsOnceForItsBall()
+	{
+		GultiControl g = null; TrajectorySpin spin = null;
+		UnityHost.Build(() =>
+		{
+			g = Level(); spin = (TrajectorySpin)Ball(typeof(TrajectorySpin), 0, "Untagged");
+			spin.gameObject.AddComponent<ParticleSystem>();
+		});
+		UnityHost.Frame();
+		foreach (var b in new[] { Ball(typeof(TransparentBallControl)), Ball(typeof(TransparentBallControl)) })
+		{
+			Child(b.transform, "SPNTRJ");
+			g.SetSelectedBall(b.gameObject);
+			GameManager.BallSet(b.gameObject);
+		}
+		GameManager.BallDragging();
+		UnityHost.RunSeconds(1.6f);
+		Assert.Single(Debug.Logs, l => l == "predicting");
+	}
+
+	[Fact]
 	public void GhostBallKillsWholeEnemyAndBurstsAtRest()
 	{
 		BhutMaro ghost = null; GameObject enemy = null;
@@ -346,14 +392,15 @@ public class BallsAndObstaclesTests : HostTest
 			ghost = Make<BhutMaro>(); ghost.transform.position = new Vector3(0, 0, -1.2f);
 			ghost.gameObject.AddComponent<SphereCollider>();
 			var rb = ghost.gameObject.AddComponent<Rigidbody>(); rb.useGravity = false; rb.drag = 10; rb.velocity = Vector3.forward * 5;
-			ghost.deathFx = Fx("death"); ghost.iceBlast = Fx("ice");
+			ghost.deathFx = Fx("death"); ghost.iceBlast = Fx("ice"); ghost.iceBlast.AddComponent<AudioSource>();
 		});
+		UnityHost.FrameTime = 0.1f; // several physics steps a frame
 		UnityHost.RunSeconds(3);
 		Assert.False(enemy);
 		Assert.NotNull(GameObject.Find("death(Clone)"));
 		Assert.Equal(1500 + 200, Player.GetScore());
 		Assert.False(ghost);
-		Assert.NotNull(GameObject.Find("ice(Clone)"));
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<AudioSource>());
 	}
 
 	// ---- Job 9 ----

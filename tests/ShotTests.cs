@@ -200,6 +200,23 @@ public class ShotTests : HostTest
 		finally { GameManager.OnDestroyingBird -= arrived; }
 	}
 
+	[Fact]
+	public void BirdsFreedTogether_EachFliesItsOwnPath()
+	{
+		var prefab = UnityHost.NewPrefab("Bird Path");
+		var path = prefab.AddComponent<iTweenPath>(); path.pathName = "Bird Path";
+		path.nodes.AddRange(new[] { Vector3.zero, new Vector3(0, 50, 0) });
+		PathTest[] birds = null;
+		UnityHost.Build(() => birds = new[] { -3, 3 }.Select(x =>
+		{
+			var b = Make<PathTest>("Bird"); b.transform.position = new Vector3(x, 0, 0);
+			Set(b, "ips", new[] { prefab });
+			return b;
+		}).ToArray());
+		UnityHost.RunSeconds(1f);
+		Assert.Equal(new[] { -1, 1 }, birds.Select(b => Math.Sign(b.transform.position.x)));
+	}
+
 	/// <summary>Anything but the ball frees the bird only when it strikes faster than sqrt(20),
 	/// and then adds a tenth of the bird's price; a slow bump is harmless.</summary>
 	[Theory]

@@ -348,6 +348,17 @@ public class StoreSocialTests : HostTest
 		sw.Swipe();
 		UnityHost.RunSeconds(2);
 		Assert.True(bar.value == 0.125f && cats[1].isOn);
+		Input.SetTouches(new Touch { phase = TouchPhase.Began });
+		UnityHost.Frame();
+		Input.mousePosition = new Vector3(600, 300, 0); // a long swipe that moved no page
+		Input.SetTouches(new Touch { phase = TouchPhase.Ended });
+		UnityHost.Frame();
+		sw.Swipe();
+		UnityHost.RunSeconds(2);
+		cats[0].isOn = true;
+		sw.SwipeToCategory(0);
+		UnityHost.RunSeconds(2);
+		Assert.Equal(0f, bar.value);
 	}
 
 	[Fact]
@@ -410,8 +421,10 @@ public class StoreSocialTests : HostTest
 		var rewards = new GameObject().AddComponent<SocialRewards>();
 		if (yt) rewards.ButtonYoutube(null); else rewards.ButtonDailyVideo();
 		Assert.False(RewardButton(type).interactable);
-		EncryptedPlayerPrefs.SetString(yt ? Strings.VIDEO_YOUTUBE_PLAYED : Strings.VIDEO_DAILY_PLAYED, hoursAgo < 0 ? "soon" : DateTime.UtcNow.AddHours(-hoursAgo).ToString());
+		string key = yt ? Strings.VIDEO_YOUTUBE_PLAYED : Strings.VIDEO_DAILY_PLAYED, played = hoursAgo < 0 ? "soon" : DateTime.UtcNow.AddHours(-hoursAgo).ToString();
+		EncryptedPlayerPrefs.SetString(key, played);
 		Assert.Equal(back, RewardButton(type).interactable);
+		Assert.Equal(played, EncryptedPlayerPrefs.GetString(key)); // a visit does not restart the wait
 	}
 
 	[Fact]

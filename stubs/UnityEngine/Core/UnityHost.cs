@@ -240,7 +240,7 @@ namespace UnityEngine
 			GameObject.all.Clear();
 			Coroutines.running.Clear();
 			pendingDestroys.Clear(); timedDestroys.Clear(); loading.Clear();
-			pendingScene = null; building = false; inFrame = false; fixedAccumulator = 0f;
+			pendingScene = null; building = false; inFrame = false; fixedAccumulator = 0f; FrameTime = 1f / 60f;
 			SceneBuilder = null;
 			BuildScenes.Clear();
 			SceneManager.active = new Scene("");
