@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 /// <summary>
 /// Paints each child level button with a star sprite and locks or unlocks it from the saved star
@@ -9,8 +8,6 @@ using System.Collections.Generic;
 public class ButtonStars : MonoBehaviour {
 
 	public Sprite[] buttonStars;
-
-	private static Dictionary< string, int > starCounts;
 
 	void OnEnable(){
 

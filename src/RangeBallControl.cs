@@ -11,7 +11,6 @@ public class RangeBallControl : BallControl {
     SphereCollider sc;
     bool didHitAny;
     Rigidbody rb;
-    static Dictionary<string, int> aoe;
 
     #region Behaviour_Methods
     public override void OnEnable() {

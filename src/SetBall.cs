@@ -14,7 +14,6 @@ public class SetBall : MonoBehaviour
 	private Transform boat;
     private Transform shooter;
     private GultiControl gc;
-	private static Dictionary<string, int> aos;
 	private bool canSetBall = true;
  
 	private int ballCount = 50;

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using SmartLocalization;
@@ -16,10 +15,6 @@ public class UnlockBall : MonoBehaviour {
         DimBall,
         PowerBall
     }
-    /// <summary>
-    /// This field is not used.
-    /// </summary>
-    static Dictionary<string, int> aof;
     public int howMany = 1;
     #endregion
 
