@@ -22,7 +22,7 @@ public class FractureReplacement : MonoBehaviour {
 					GetComponent<Renderer>().enabled = false;
 					GetComponent<Collider>().enabled = false;
 					int index = Random.Range(0,fractureSets.Length);
-					GameObject frac = Instantiate(fractureSets[index],transform.position,Quaternion.identity) as GameObject;
+					GameObject frac = Instantiate(fractureSets[index],transform.position,Quaternion.identity);
 					frac.transform.localRotation = Quaternion.identity;
 					frac.transform.localScale = Vector3.one;
 				

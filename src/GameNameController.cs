@@ -78,7 +78,7 @@ public class GameNameController : MonoBehaviour {
         {
             // Progress runs from 0 to 1 and scales the bar on both axes, e.g. 0.5 gives a bar at
             // half size.
-            progress.localScale = new Vector3(async.progress*1, async.progress*1, 1);
+            progress.localScale = new Vector3(async.progress, async.progress, 1);
             yield return null;
         }
     }

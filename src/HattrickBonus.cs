@@ -62,9 +62,9 @@ public class HattrickBonus : MonoBehaviour {
 		int ballIndex = Random.Range(0, ballsToUnlock.Length);
 
 		// Adds one to the stored count for that ball and records which ball was given.
-		int balls = EncryptedPlayerPrefs.GetInt(ballsToUnlock[ballIndex].ToString());
+		int balls = EncryptedPlayerPrefs.GetInt(ballsToUnlock[ballIndex]);
 		int newBalls = balls + 1;
-		EncryptedPlayerPrefs.SetInt(ballsToUnlock[ballIndex].ToString(), newBalls);
+		EncryptedPlayerPrefs.SetInt(ballsToUnlock[ballIndex], newBalls);
 		EncryptedPlayerPrefs.SetInt("Last Gifted Ball", ballIndex);
 
 		GameObject.FindGameObjectWithTag("UI").GetComponent<UIMenu>().didHattrick = true;

@@ -18,7 +18,7 @@ public class PathTest : MonoBehaviour
 	{
 		BirdCounter.IncreaseFreeBirdCount ();
 
-		GameObject path = Instantiate (ips [Random.Range (0, ips.Length)], Vector3.zero, Quaternion.identity) as GameObject;
+		GameObject path = Instantiate (ips [Random.Range (0, ips.Length)], Vector3.zero, Quaternion.identity);
 		thisPath = path.GetComponent<iTweenPath>();
 		thisPath.pathName = Get8CharacterRandomString ();
 		anim = GetComponentInChildren<Animator> ();

@@ -144,7 +144,7 @@ public class SetBall : MonoBehaviour
 	/// </summary>
 	public void SetNewBall(int index)
 	{
-		ballGo = Instantiate(balls[index], new Vector3(-1.3f, -2, -3.2f), Quaternion.identity) as GameObject;
+		ballGo = Instantiate(balls[index], new Vector3(-1.3f, -2, -3.2f), Quaternion.identity);
 		ballGo.transform.SetParent(boat);
 		ballGo.transform.position = shooter.position;
 		ballGo.name = balls[index].name;

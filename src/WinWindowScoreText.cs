@@ -47,7 +47,7 @@ public class WinWindowScoreText : MonoBehaviour
             // Lerp clamps t to 1, so the loop ends once t reaches 1 at the latest; for example,
             // 100 toward 200 at t 0.5 gives 150.
             initScore = Mathf.FloorToInt(Mathf.Lerp(
-                (float)initScore, (float)currentScore, t));
+                initScore, currentScore, t));
             t += Time.deltaTime;
             text.text = initScore.ToString();
             // Restarts the scroll sound if it ends before the count does, unless fx are off.

@@ -22,7 +22,7 @@ public class WishBirdGenerator : MonoBehaviour {
 		if(summoned==5){//1 in 10 chance
 			// wishBirds must not be empty, or indexing fails.
 			int randomNumber=Random.Range(0,wishBirds.Length);
-			GameObject go=(GameObject)Instantiate(wishBirds[randomNumber],position,Quaternion.identity);
+			Instantiate(wishBirds[randomNumber],position,Quaternion.identity);
 			// WishBirdHit clears this flag when the bird is tapped.
 			hasGeneratedWishBird = true;
             
