@@ -28,9 +28,6 @@ public class HideNextLevelButton : MonoBehaviour {
 	/// stored (0). Otherwise the button stays hidden and appears only while paused.
 	/// </summary>
 	void Start () {
-		string[] scenes = ReadSceneNames.sScenes;
-		int levelIndex = ReadSceneNames.GetCurrentLevelIndex ();
-
 		if(ReadSceneNames.GetCurrentLevelIndex () > EncryptedPlayerPrefs.GetInt("sobcheye_besi_tol") ||
 		   EncryptedPlayerPrefs.GetInt("sobcheye_besi_tol") == 0) {
 			this.gameObject.SetActive(false);

@@ -5,9 +5,6 @@ using UnityEngine;
 /// </summary>
 public class UICamAspect : MonoBehaviour {
 
-	public UICamAspect(  ){
-	}
-
 	void Start () {
 
 		float width = Screen.width;

@@ -556,8 +556,6 @@ public class UIMenu : MonoBehaviour {
 
 	public void ButtonNextLevel(){
 
-		string[] ScScenes = ReadSceneNames.sScenes;
-		int level = ReadSceneNames.GetCurrentLevelIndex ();
 		// Allows moving up to one past the furthest saved level.
 		if (ReadSceneNames.GetCurrentLevelIndex () < EncryptedPlayerPrefs.GetInt ("sobcheye_besi_tol") + 1) {
 			Time.timeScale = 1f;
