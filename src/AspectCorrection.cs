@@ -7,10 +7,9 @@ public class AspectCorrection :MonoBehaviour
 {
 
     /// <summary>
-    /// Despite the name, this holds the last seen screen height, which the watcher compares
-    /// against.
+    /// The last seen screen height, which the watcher compares against.
     /// </summary>
-    private float lastWidth;
+    private float lastHeight;
 
 	// Use this for initialization
 	private IEnumerator Start ()
@@ -19,7 +18,7 @@ public class AspectCorrection :MonoBehaviour
         yield return null;
         yield return null; yield return null;
 
-        lastWidth = Screen.height;
+        lastHeight = Screen.height;
 
 	    StartCoroutine(FixResolution());
 	    StartCoroutine(FixResRunTime());
@@ -35,7 +34,7 @@ public class AspectCorrection :MonoBehaviour
         while (true)
         {
             yield return new WaitForSeconds(0.5f);
-            if (lastWidth != Screen.height)
+            if (lastHeight != Screen.height)
             {
                 StartCoroutine(FixResolution());
                 yield return null;
@@ -64,7 +63,7 @@ public class AspectCorrection :MonoBehaviour
         // The height is fixed at 644 and the width scales with aspect, so 1.5 gives about 972.
         rt.sizeDelta = new Vector2(648*Camera.main.aspect,644);
 
-        lastWidth = Screen.height;
+        lastHeight = Screen.height;
         Debug.Log(Camera.main.aspect);
     }
 }

@@ -38,8 +38,8 @@ public class BhutMaro : MonoBehaviour
                 rend.enabled = false;
 
             var cols = col.transform.root.gameObject.GetComponentsInChildren<Collider>();
-            foreach (Collider cod in cols)
-                cod.enabled = false;
+            foreach (Collider coll in cols)
+                coll.enabled = false;
            
 			Instantiate(deathFx, col.contacts[0].point, Quaternion.identity);
 

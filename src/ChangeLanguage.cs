@@ -19,8 +19,8 @@ public class ChangeLanguage : MonoBehaviour
 		// English at index 1. IFT is then set to 1.
 		if(EncryptedPlayerPrefs.GetInt("IFT") == 0)
 		{
-			var SmartCultureInfo = languageManager.GetDeviceCultureIfSupported();
-			if(SmartCultureInfo == null)
+			var deviceCulture = languageManager.GetDeviceCultureIfSupported();
+			if(deviceCulture == null)
 			{
 				if(countries.Length > 0)
 					countries[1].isOn = true;
@@ -30,13 +30,13 @@ public class ChangeLanguage : MonoBehaviour
 			}
 			else
 			{
-				languageManager.ChangeLanguage(SmartCultureInfo);
+				languageManager.ChangeLanguage(deviceCulture);
 				
 				// If the device culture's code is not in this list, no toggle is set and no index
 				// is saved.
 				for (var i=0; i<languages.Length; i++)
 				{
-					if (languages[i] ==  SmartCultureInfo.languageCode)
+					if (languages[i] ==  deviceCulture.languageCode)
 					{
 						if(countries.Length > 0)
 							countries[i].isOn = true;

@@ -35,8 +35,8 @@ public class DestroyBirdsOnLose : MonoBehaviour {
 			hasInstantiated = true;
 			Instantiate(magicianSound,transform.position,Quaternion.identity);
 		}
-		foreach(Renderer rendererVal in GetComponentsInChildren<Renderer>()){
-			rendererVal.enabled = false;
+		foreach(Renderer rend in GetComponentsInChildren<Renderer>()){
+			rend.enabled = false;
 		}
 	}
 }

@@ -7,11 +7,11 @@ public class SkullTreeController : MonoBehaviour
     public SkinnedMeshRenderer treeRenderer;
     public SphereCollider dummyColl;
 
-    float ii;
+    float breathWeight;
 
     /// <summary>
-    /// Moves ii back and forth between about 0 and 100 at 50 units per second while treeAnimation
-    /// exists and is enabled. That drives the mouth blend shape and both collider radii.
+    /// Moves breathWeight back and forth between about 0 and 100 at 50 units per second while
+    /// treeAnimation exists and is enabled. That drives the mouth blend shape and both collider radii.
     /// </summary>
     IEnumerator Start () 
     {
@@ -22,30 +22,30 @@ public class SkullTreeController : MonoBehaviour
         {
             if(forward)
             {
-                ii += Time.deltaTime * 50;
+                breathWeight += Time.deltaTime * 50;
 
             }
             else
             {
-                ii -= Time.deltaTime * 50;
+                breathWeight -= Time.deltaTime * 50;
             }
 
-            if(ii >= 100)
+            if(breathWeight >= 100)
             {
                 forward = false;
             }
             else
-            if(ii <= 0)
+            if(breathWeight <= 0)
             {
                 forward = true;
             }
 
-            // At ii = 100 the mouth radius is about 3.46 and the dummy radius is about 0, so the
-            // two radii always add up to 3.46.
-            mouthCol.radius = ii/28.9f;
+            // At breathWeight = 100 the mouth radius is about 3.46 and the dummy radius is about 0, so
+            // the two radii always add up to 3.46.
+            mouthCol.radius = breathWeight/28.9f;
             dummyColl.radius = 3.46f - mouthCol.radius;
 
-            treeRenderer.SetBlendShapeWeight(1, ii);
+            treeRenderer.SetBlendShapeWeight(1, breathWeight);
 
 
             yield return null;

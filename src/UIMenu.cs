@@ -300,10 +300,10 @@ public class UIMenu : MonoBehaviour {
 
     private void GetGameController()
     {
-        GameObject fb = GameObject.FindGameObjectWithTag("GameController");
-        if (fb)
+        GameObject gameController = GameObject.FindGameObjectWithTag("GameController");
+        if (gameController)
         {
-            gc = fb.GetComponent<GultiControl>();
+            gc = gameController.GetComponent<GultiControl>();
         }
     }
 

@@ -16,12 +16,12 @@ public class WsaTileManager : MonoBehaviour {
 
 	void TakeScreenshotToTile(){
 		// EncodeToPNG needs the texture to be readable.
-		byte[] pngSize=texture.EncodeToPNG();
-		UpdateTile(pngSize);
+		byte[] pngBytes=texture.EncodeToPNG();
+		UpdateTile(pngBytes);
 	
 	}
 
-	void UpdateTile(byte[] pngSize){
+	void UpdateTile(byte[] pngBytes){
 	}
 
 }
