@@ -58,7 +58,7 @@ public class GameNameController : MonoBehaviour {
         screenCover.GetComponent<Image>().color = Color.white;
         iTween.ScaleTo(screenCover,
          iTween.Hash(
-          "scale", new Vector3(1,1,1),
+          "scale", Vector3.one,
           "time", 0.5f,
           "easetype", iTween.EaseType.linear));
 

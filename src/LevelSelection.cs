@@ -26,7 +26,7 @@ public class LevelSelection : MonoBehaviour {
 	void OnGUI()
 	{
 		if (ScreenData.guiScale != Vector3.zero) {
-			GUI.matrix = Matrix4x4.TRS(new Vector3(0,0,0), Quaternion.Euler(0,0,0), ScreenData.guiScale);
+			GUI.matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, ScreenData.guiScale);
 		}
 	
 		if (GUI.Button ( new Rect (50, 50, 200, 200), "1", level1))

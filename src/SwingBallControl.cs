@@ -47,7 +47,7 @@ public class SwingBallControl : BallControl
     /// </summary>
     void FixedUpdate()
     {
-        if (swing != false)
+        if (swing)
         {
             if (shooterPos.x < 0)
             {
