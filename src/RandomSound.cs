@@ -10,17 +10,17 @@ public class RandomSound : MonoBehaviour {
     IEnumerator Start()
     {
 		
-		int shouldPlay = Random.Range(0, 20);
+		int playDelay = Random.Range(0, 20);
 
         while (true)
         {
 
-            yield return new WaitForSeconds(shouldPlay);
+            yield return new WaitForSeconds(playDelay);
 
             if (!GetComponent<AudioSource>().isPlaying && !PlayerPrefsX.GetBool ("IsFxOff"))
 			{
                 GetComponent<AudioSource>().Play();
-				shouldPlay = Random.Range(0, 20);
+				playDelay = Random.Range(0, 20);
 			}
 			else if (PlayerPrefsX.GetBool("IsFxOff") && GetComponent<AudioSource>().isPlaying)
 			{

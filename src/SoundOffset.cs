@@ -15,19 +15,19 @@ public class SoundOffset : MonoBehaviour {
 		AudioSource sound = transform.GetComponent<AudioSource> ();
 		sound.enabled = true;
 		
-		float tmpSpeed = sound.time;
+		float tmpTime = sound.time;
 		sound.time = 0;
 		
 		float wait = Random.Range (1, 15);
 		
 		yield return new WaitForSeconds (wait);
 		
-		while (sound.time < tmpSpeed ) 
+		while (sound.time < tmpTime ) 
 		{
 			sound.time += Time.deltaTime;
 			yield return null;
 		}
 		
-		sound.time = tmpSpeed;
+		sound.time = tmpTime;
 	}
 }

@@ -155,10 +155,10 @@ public class UIMenu : MonoBehaviour {
 
     private void LoadNextLevel()
     {
-        int temp = ReadSceneNames.GetCurrentLevelIndex();
-        // Saves the next level before loading it; temp + 1 exists because PlayNextLevel excludes
-        // the last level.
-        EncryptedPlayerPrefs.SetString("Last Played Level", ReadSceneNames.sScenes[temp + 1]);
+        int levelIndex = ReadSceneNames.GetCurrentLevelIndex();
+        // Saves the next level before loading it; levelIndex + 1 exists because PlayNextLevel
+        // excludes the last level.
+        EncryptedPlayerPrefs.SetString("Last Played Level", ReadSceneNames.sScenes[levelIndex + 1]);
         // The saved furthest level index only grows, never drops on replaying earlier levels.
         if (ReadSceneNames.GetCurrentLevelIndex() >= EncryptedPlayerPrefs.GetInt("sobcheye_besi_tol"))
         {
